@@ -23,7 +23,7 @@ public class Gamecenter_control : MonoBehaviour {
     {
         if (SystemInfo.deviceType == DeviceType.Desktop) return;
         // The leaderboard UI opens only from the main menu.
-        if (Game.gameState != eGameState.GameState_ShowMainMenuPage) return;
+        if (Game.gameState != eGameState.GameState_ShowMainPage) return;
         Social.ShowLeaderboardUI();
     }
 }

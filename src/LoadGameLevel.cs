@@ -24,6 +24,7 @@ public class LoadGameLevel : MonoBehaviour {
 	private float bar_Speed=0.5f;
 	void Awake()
 	{
+		ConstantData.LoadSettings(this);
 		ScreenAdjustment();
 		
 		progressBar.Value = 0;

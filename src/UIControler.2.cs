@@ -226,7 +226,7 @@ public partial class UIControler : MonoBehaviour
 	}
 	
 	public void OnPressedStart(){
-		if(Game.gameState == eGameState.GameState_InitMainPage){
+		if(Game.gameState == eGameState.GameState_ShowMainPage){
 			cam.enabled = true;
 			backGround.SetActiveRecursively(false);
 			pause.renderer.enabled = true;
@@ -489,7 +489,7 @@ public partial class UIControler : MonoBehaviour
 		
 		Game.audioManager.PlayButtonPressedMusic();
 		
-		if(Game.gameState == eGameState.GameState_InitMainPage){
+		if(Game.gameState == eGameState.GameState_ShowMainPage){
 			
 			ClubIsForGameover = false;
 			// The main page is hidden before the club page is enabled and shown.

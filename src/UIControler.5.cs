@@ -397,7 +397,7 @@ public partial class UIControler : MonoBehaviour
     {
         int youBeatPercentage = GetYouBeatPercentage();
         // The Chinese "100%" string gets a smaller character size.
-        if (youBeatPercentage == 100 && Game.systemLanguage == eLanuage.Lan_zh)
+        if (youBeatPercentage == 100 && Game.systemLanguage == SystemLanguage.ChineseSimplified)
             txt.SetCharacterSize(36);
         txt.Text = youBeatPercentage + "%";
     }
@@ -609,7 +609,7 @@ public partial class UIControler : MonoBehaviour
         backGround.active = true;
         Game.infiniteWallManager.DestroyAllObjects();
         // The message center is hidden on the main page when the language is Chinese.
-        if (Game.systemLanguage == eLanuage.Lan_zh)
+        if (Game.systemLanguage == SystemLanguage.ChineseSimplified)
             gameMainPage.transform.FindChild("MessageCenter").gameObject.SetActiveRecursively(false);
     }
 

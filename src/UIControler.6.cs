@@ -95,7 +95,7 @@ public partial class UIControler : MonoBehaviour
         gameMainPage.SetActiveRecursively(true);
         Game.gameState = eGameState.GameState_ShowMainPage;
         // The MessageCenter panel is hidden only for English.
-        if (Game.systemLanguage == eSystemLanguage.ENG)//for English language
+        if (Game.systemLanguage == SystemLanguage.English)//for English language
         {
             gameMainPage.transform.FindChild("MessageCenter").gameObject.SetActiveRecursively(false);
         }

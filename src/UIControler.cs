@@ -438,7 +438,7 @@ public partial class UIControler : MonoBehaviour
 		Game.gameDataManager.rebornTimesInLastGame = 0;
         // The main page is hidden only when the restart comes from it. Restarts from pause or game
         // over skip this.
-        if (Game.gameState == GameState.MainPage)
+        if (Game.gameState == eGameState.GameState_ShowMainPage)
         {
             HideMainPageNow();
         }

@@ -47,7 +47,7 @@ public class useStoreKit : MonoBehaviour {
 		}
 		else
 		{
-			if(Game.systemLanguage == eSystemLanguage.Chinese)
+			if(Game.systemLanguage == SystemLanguage.ChineseSimplified)
 			{
 				usurl = "http://iap-check.example/?NewIAP/";
 			}
