@@ -1,7 +1,6 @@
 // Stands for the game's two scenes ("Loading", loaded first, and "CrazyClimber"), which are not part of
 // the project: code that makes the named objects the scripts look up (names and components, no art),
 // attaches the game's components and sets the public fields a scene would have serialized.
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class Scene {
@@ -112,7 +111,7 @@ public static class Scene {
 
 		GameObject main = Make (Path (gui, "GameMainPage"),
 			"Achievements:B;Achievements/TotalCoins:B;Club:B;Club/txt:T;Club/StoreNum:T;Club/StoreNum/bg:R;GameCenter:B;" +
-			"GetCoin:XR;GetCoin/txt:T;GetCoin/TotalCoins:R;GetCoin/TotalCoins/txt:T;MessageCenter:B;MessageCenter/NewTip:R;" +
+			"GetCoin:XR;GetCoin/txt:T;GetCoin/TotalCoins:B;GetCoin/TotalCoins/txt:T;MessageCenter:B;MessageCenter/NewTip:R;" +
 			"MoreGames:B;Options:B;PlayerAvartar:B;Start:B;Start/txt:T;VirtualHider:X;mainPageLogo:R;mainPageLogoEng:R");
 		GameObject club = Make (Path (gui, "GameClubPage"),
 			"FreeButton:B;MainPageButton:B;MainPageButton2:B;TotalCoins:B;GameClubScrollList:L;" +
