@@ -12,6 +12,11 @@ public static class World
 	static World ()
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", Path.Combine(Path.GetTempPath(), "climber-tests-" + Environment.ProcessId));
+		// A port of this run's own on 127.0.0.1, so test runs side by side do not share one server.
+		var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		probe.Start();
+		Environment.SetEnvironmentVariable("WWW_HOST", "http://127.0.0.1:" + ((System.Net.IPEndPoint)probe.LocalEndpoint).Port);
+		probe.Stop();
 		Device.Map(typeof(UIControler).Assembly);
 		GameServer.Start();
 		Scene.Register();
