@@ -546,7 +546,7 @@ public partial class UIControler : MonoBehaviour
 			StartCoroutine(HideOptionsPage());
 			
 			Game.gameState = eGameState.GameState_ShowMainPage;
-		}else if(Game.gameState == eGameState.GameState_ShowAchievementsPage){
+		}else if(Game.gameState == eGameState.GameState_ShowAchievementsPage || Game.gameState == eGameState.GameState_ShowChengJiuPage){
 			StartCoroutine(HideAchievementsPage());
 			
 			Game.gameState = eGameState.GameState_ShowMainPage;

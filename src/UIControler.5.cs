@@ -408,13 +408,13 @@ public partial class UIControler : MonoBehaviour
         if (x == 0)
             return x.ToString();
         string temp = string.Empty;
-        int time = 1;
+        long time = 1;
         // Builds the digits of x in reverse, least significant first, inserting a comma after
         // every third digit when more digits follow; the second loop reverses the string. Example:
         // 1234567 builds "765,432,1" and returns "1,234,567".
         for (int i = 0; i < 20; i++)
         {
-            int j = x / time;
+            long j = x / time;
             // A negative x gives j <= 0 on the first pass, so the loop stops and an empty string
             // is returned.
             if (j > 0)

@@ -59,8 +59,8 @@ public static class internalAMW
         }
         else
         {
-            // With ads disabled the hide flag is forced to 0 whatever the caller asked for.
-            if (SystemInfo.deviceType != DeviceType.Desktop) _SetAdVisible(0, startGameAdType);
+            // With ads disabled the ad is hidden whatever the caller asked for.
+            if (SystemInfo.deviceType != DeviceType.Desktop) _SetAdVisible(1, startGameAdType);
         }
     }
 

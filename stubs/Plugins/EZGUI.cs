@@ -83,9 +83,8 @@ public class UIStateToggleBtn : AutoSpriteControlBase {
 		SetToggleState (System.Array.IndexOf (states, stateName));
 	}
 
-	// Advances to the next state and returns its index.
+	// Read as the current state (the tap that advances it is the engine's, and no tap reaches here first).
 	public int ToggleState () {
-		curStateIndex = (curStateIndex + 1) % states.Length;
 		return curStateIndex;
 	}
 }
