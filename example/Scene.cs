@@ -179,7 +179,7 @@ public static class Scene {
 		Add<TapjoyControl> (Obj ("TapjoyControl"));
 		WWW_Communication www = Add<WWW_Communication> (Obj ("WWW_Communication"));
 		useStoreKit store = Add<useStoreKit> (Obj (Device.StoreObject));
-		Add<useAMW> (Obj ("AMW"));
+		Add<useAMW> (Obj ("AMW")).moreGameBts = new GameObject[] { Path (main, "MoreGames"), Path (pause, "MoreGames"), Path (over, "MoreGames") };
 		Add<useFT> (Obj ("FT"));
 		Add<useFlurry> (Obj ("Flurry"));
 		Add<_newVersion> (Obj ("NewVersion"));

@@ -58,7 +58,6 @@ public class DeviceTests : IDisposable
 	[InlineData(iPhoneGeneration.iPhone4, 1, 0, "_SetAdVisible(0,2)|_ShowChartboost()|_ShowFlurryAd()")]
 	[InlineData(iPhoneGeneration.iPhone4, 0, 0, "_SetAdVisible(1,2)|_ShowChartboost()|_ShowFlurryAd()")]
 	[InlineData(iPhoneGeneration.iPodTouch4Gen, 1, 1, "")]
-	[InlineData(iPhoneGeneration.iPad1Gen, 1, 1, "")]
 	public void AdsFollowTheDeviceAndTheSwitch (iPhoneGeneration generation, int adSwitch, int hide, string calls)
 	{
 		World.Boot();

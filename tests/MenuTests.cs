@@ -97,13 +97,13 @@ public class MenuTests
 		Assert.True(UI.gameOptionsPage.active);
 		Assert.Equal(new Vector3(0, 0, -9002), UI.gameOptionsPage.transform.position);
 		Assert.Equal(768f, Main("Club").position.x);
-		Assert.Equal(1, tutor.StateNum);
+		Assert.Equal(1, tutor.curStateIndex);
 
 		UI.SendMessage("Tutorial_Pressed");
-		Assert.Equal(0, tutor.StateNum);
+		Assert.Equal(0, tutor.curStateIndex);
 		Assert.False(new GameDataManager().gameData.settingsData.showTutorial);
 		UI.SendMessage("Tutorial_Pressed");
-		Assert.Equal(1, tutor.StateNum);
+		Assert.Equal(1, tutor.curStateIndex);
 		Assert.True(new GameDataManager().gameData.settingsData.showTutorial);
 
 		UI.SendMessage("OnPressedGameOptionsPageSettingsBtn");

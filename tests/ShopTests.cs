@@ -39,8 +39,8 @@ public class ShopTests
 		Assert.Equal(1, World.Data.daoJuItemLevel.daJinBiLevel);
 		Assert.Equal(600, Coins);
 		Assert.Equal("1500", Text(Club(Mover + "DaJinBiItem/CoinsNum")));
-		Assert.Equal("upgrade", Club(Mover + "DaJinBiItem/DaoJuUpgrade/Level1").GetComponent<UIStateToggleBtn>().StateName);
-		Assert.Equal("normal", Club(Mover + "DaJinBiItem/DaoJuUpgrade/Level2").GetComponent<UIStateToggleBtn>().StateName);
+		Assert.Equal(1, Club(Mover + "DaJinBiItem/DaoJuUpgrade/Level1").GetComponent<UIStateToggleBtn>().curStateIndex);
+		Assert.Equal(0, Club(Mover + "DaJinBiItem/DaoJuUpgrade/Level2").GetComponent<UIStateToggleBtn>().curStateIndex);
 		Assert.Equal(600, Saved.scatteredData.currentTotalCoins);
 
 		// 600 coins buy the magnet (500) and nothing else: the badge says 1 and the club button flashes.

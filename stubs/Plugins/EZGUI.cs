@@ -72,9 +72,6 @@ public class UIStateToggleBtn : AutoSpriteControlBase {
 	public string[] states = { "normal", "upgrade" };
 	public int curStateIndex;
 
-	public int StateNum { get { return curStateIndex; } }
-	public string StateName { get { return states [curStateIndex]; } }
-
 	public void SetToggleState (int s) {
 		if (s >= 0 && s < states.Length) curStateIndex = s;
 	}

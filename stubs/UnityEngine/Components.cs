@@ -66,7 +66,6 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public bool useGravity = true;
 		public bool isKinematic;
-		public float mass = 1;
 		internal void Move(float dt)
 		{
 			if (isKinematic) return;
@@ -116,8 +115,6 @@ namespace UnityEngine
 	{
 		public bool orthographic = true;
 		public float orthographicSize = 5;
-		public float fieldOfView = 60;
-		public float depth;
 
 		/// <summary>The first enabled camera on an active object tagged "MainCamera".</summary>
 		public static Camera main
@@ -160,10 +157,9 @@ namespace UnityEngine
 		public bool enabled;
 		public WrapMode wrapMode;
 		public float length { get { return clip == null ? 0 : clip.length; } }
-		public float normalizedTime { get { return length == 0 ? 0 : time / length; } set { time = value * length; } }
 	}
 
-	/// <summary>Clip states by name with time and speed; Play/Stop/CrossFade switch states. Animation events
+	/// <summary>Clip states by name with time and speed; Play/Stop switch states. Animation events
 	/// are the host's to send (Engine.SendMessage).</summary>
 	public class Animation : Behaviour, IEnumerable
 	{
@@ -183,12 +179,9 @@ namespace UnityEngine
 				return s;
 			}
 		}
-		public void AddClip(AnimationClip clip, string newName) { this[newName].clip = clip; if (_clip == null) _clip = clip; }
-		public int GetClipCount() { return states.Count; }
 		public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
 
 		public bool isPlaying { get { return states.Any(s => s.enabled); } }
-		public bool IsPlaying(string name) { return states.Any(s => s.enabled && s.name == name); }
 		public bool Play() { return _clip != null && Play(_clip.name); }
 		/// <summary>Plays the state (stopping the others); a state already playing goes on from its time.</summary>
 		public bool Play(string animation)
@@ -198,7 +191,6 @@ namespace UnityEngine
 			st.enabled = true;
 			return true;
 		}
-		public void CrossFade(string animation) { Play(animation); }
 		public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0; } }
 		public void Stop(string name) { AnimationState s = this[name]; s.enabled = false; s.time = 0; }
 		/// <summary>Applies the current state times; with no curves to evaluate nothing changes.</summary>

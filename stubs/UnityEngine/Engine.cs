@@ -192,7 +192,7 @@ namespace UnityEngine
 		internal static void LoadLevelNow(string name)
 		{
 			foreach (GameObject go in objects.ToArray())
-				if (!go.destroyed && !go.transform.root.gameObject.keepOnLoad) Object.DestroyImmediate(go);
+				if (!go.destroyed) Object.DestroyImmediate(go);
 			Application.loadedLevelName = name;
 			Build(levels[name]);
 		}
@@ -261,7 +261,7 @@ namespace UnityEngine
 		public static void OpenURL(string url) { lastOpenedURL = url; Debug.Log("OpenURL: " + url); }
 
 		/// <summary>Loads a level registered with Engine.RegisterLevel: over a few frames progress rises, then
-		/// every object not marked DontDestroyOnLoad is destroyed and the level's builder runs.</summary>
+		/// every object is destroyed and the level's builder runs.</summary>
 		public static AsyncOperation LoadLevelAsync(string levelName)
 		{
 			if (!Engine.levels.ContainsKey(levelName)) { Debug.LogError("Level '" + levelName + "' couldn't be loaded"); return null; }

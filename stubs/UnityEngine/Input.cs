@@ -2,13 +2,10 @@
 //
 // The host feeds input through these static members (all cleared by Engine.Reset):
 //   Input.SetTouches(params Touch[] touches)  the touches seen during the next Engine.Step only
-//                                             (touchCount/GetTouch/touches); e.g.
+//                                             (touchCount/GetTouch); e.g.
 //                                             Input.SetTouches(new Touch { position = new Vector2(100, 200), phase = TouchPhase.Began });
-//   Input.PressKey(KeyCode key)               key goes down for the next frame (GetKeyDown and GetKey true in it),
-//                                             is released after it (GetKeyUp true in the frame after).
+//   Input.PressKey(KeyCode key)               key held for the next frame only (GetKey, anyKey true in it).
 //   Input.SetKey(KeyCode key, bool down)      hold / release a key across frames (GetKey, anyKey while held).
-//   Input.Click(int button = 0)               mouse button pressed for the next frame (GetMouseButtonDown);
-//                                             mouse buttons are the keys KeyCode.Mouse0.. (SetKey holds them).
 //   Input.mousePosition                       settable (screen pixels, origin bottom left).
 //   GUI.Click(string label)                   GUI.Button with that text returns true during the next frame's OnGUI.
 //   Screen.width / Screen.height              settable, default 960 x 640.
@@ -20,11 +17,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
-		public float deltaTime;
-		public int tapCount;
 		public TouchPhase phase;
 	}
 
@@ -33,49 +26,38 @@ namespace UnityEngine
 		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
 		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
 		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
-		Mouse0 = 323, Mouse1 = 324, Mouse2 = 325
+		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276
 	}
 
 	public static class Input
 	{
 		static Touch[] current = new Touch[0];
-		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(),
-			up = new HashSet<KeyCode>(), releaseAfterFrame = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), releaseAfterFrame = new HashSet<KeyCode>();
 		public static Vector3 mousePosition { get; set; }
 
 		public static void SetTouches(params Touch[] touches) { current = touches; }
 		public static void PressKey(KeyCode key) { SetKey(key, true); releaseAfterFrame.Add(key); }
 		public static void SetKey(KeyCode key, bool isDown)
 		{
-			if (isDown && held.Add(key)) down.Add(key);
-			if (!isDown && held.Remove(key)) up.Add(key);
+			if (isDown) held.Add(key);
+			else held.Remove(key);
 		}
-		public static void Click(int button = 0) { PressKey(KeyCode.Mouse0 + button); }
 
-		public static Touch[] touches { get { return (Touch[])current.Clone(); } }
 		public static int touchCount { get { return current.Length; } }
 		public static Touch GetTouch(int index) { return current[index]; }
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 		public static bool anyKey { get { return held.Count > 0; } }
-		public static bool anyKeyDown { get { return down.Count > 0; } }
-		public static bool GetMouseButton(int button) { return held.Contains(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButtonDown(int button) { return down.Contains(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButtonUp(int button) { return up.Contains(KeyCode.Mouse0 + button); }
 
 		internal static void EndFrame()
 		{
 			current = new Touch[0];
-			down.Clear(); up.Clear();
-			foreach (KeyCode k in releaseAfterFrame) if (held.Remove(k)) up.Add(k);
+			foreach (KeyCode k in releaseAfterFrame) held.Remove(k);
 			releaseAfterFrame.Clear();
 		}
 		internal static void Clear()
 		{
 			current = new Touch[0];
-			held.Clear(); down.Clear(); up.Clear(); releaseAfterFrame.Clear();
+			held.Clear(); releaseAfterFrame.Clear();
 			mousePosition = Vector3.zero;
 		}
 	}

@@ -45,11 +45,6 @@ namespace UnityEngine
 				comp.go.components.Remove(comp);
 			obj.destroyed = true;
 		}
-		public static void DontDestroyOnLoad(Object target)
-		{
-			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-			if ((object)go != null) go.transform.root.gameObject.keepOnLoad = true;
-		}
 
 		public static Object[] FindObjectsOfType(Type type)
 		{
@@ -146,7 +141,6 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool keepOnLoad;
 		public readonly Transform transform;
 		public bool active = true;
 		public string tag = "Untagged";
@@ -163,14 +157,11 @@ namespace UnityEngine
 		}
 
 		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return active; } }
-		public void SetActive(bool value) { active = value; }
 		public void SetActiveRecursively(bool state)
 		{
 			active = state;
 			foreach (Transform child in transform.children.ToArray()) child.gameObject.SetActiveRecursively(state);
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
@@ -206,8 +197,6 @@ namespace UnityEngine
 				for (Type t = c.GetType(); t != null; t = t.BaseType) if (t.Name == type || t.FullName == type) return c;
 			return null;
 		}
-		public Component[] GetComponents(Type type) { return components.Where(type.IsInstanceOfType).ToArray(); }
-		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 		public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type).FirstOrDefault(); }
 		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
 		/// <summary>This object and its descendants, depth first; objects whose own active flag is off only when asked.</summary>
@@ -250,7 +239,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.objects.Where(g => g.active && g.tag == tag).ToArray(); }
 	}
 
@@ -261,7 +249,6 @@ namespace UnityEngine
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public bool CompareTag(string t) { return go.tag == t; }
 
 		public Renderer renderer { get { return go.renderer; } }
 		public Collider collider { get { return go.collider; } }
@@ -272,8 +259,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(string type) { return go.GetComponent(type); }
-		public Component[] GetComponents(Type type) { return go.GetComponents(type); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return go.GetComponentsInChildren(type, includeInactive); }

@@ -8,7 +8,6 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
-using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine
 {
@@ -17,9 +16,7 @@ namespace UnityEngine
 		/// <summary>Where log lines go (default Console.WriteLine); set it to capture them, or null to silence.</summary>
 		public static Action<string> Output = Console.WriteLine;
 		public static void Log(object message) { Output?.Invoke(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Output?.Invoke("Warning: " + message); }
 		public static void LogError(object message) { Output?.Invoke("Error: " + message); }
-		public static void LogException(Exception exception) { LogError(exception); }
 	}
 
 	/// <summary>Kept in prefs.json in the folder named by the environment variable PLAYERPREFS_DIR (default
@@ -28,7 +25,6 @@ namespace UnityEngine
 	{
 		class Data
 		{
-			public Dictionary<string, int> ints = new Dictionary<string, int>();
 			public Dictionary<string, float> floats = new Dictionary<string, float>();
 			public Dictionary<string, string> strings = new Dictionary<string, string>();
 		}
@@ -63,18 +59,14 @@ namespace UnityEngine
 		static void Set<T>(Dictionary<string, T> table, string key, T value)
 		{
 			Data d = D;
-			d.ints.Remove(key); d.floats.Remove(key); d.strings.Remove(key);
+			d.floats.Remove(key); d.strings.Remove(key);
 			table[key] = value;
 			Save();
 		}
-		public static void SetInt(string key, int value) { Set(D.ints, key, value); }
 		public static void SetFloat(string key, float value) { Set(D.floats, key, value); }
 		public static void SetString(string key, string value) { Set(D.strings, key, value); }
-		public static int GetInt(string key, int defaultValue = 0) { return D.ints.TryGetValue(key, out int v) ? v : defaultValue; }
 		public static float GetFloat(string key, float defaultValue = 0) { return D.floats.TryGetValue(key, out float v) ? v : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { return D.strings.TryGetValue(key, out string v) ? v : defaultValue; }
-		public static bool HasKey(string key) { Data d = D; return d.ints.ContainsKey(key) || d.floats.ContainsKey(key) || d.strings.ContainsKey(key); }
-		public static void DeleteKey(string key) { Data d = D; d.ints.Remove(key); d.floats.Remove(key); d.strings.Remove(key); Save(); }
 		public static void DeleteAll() { data = new Data(); loadedFrom = FilePath; Save(); }
 	}
 
@@ -109,20 +101,12 @@ namespace UnityEngine
 	{
 		/// <summary>Every ReportScore call, in order: (leaderboard id, score).</summary>
 		public static readonly List<(string board, long score)> reportedScores = new List<(string board, long score)>();
-		public static ILocalUser localUser { get; } = new LocalUser();
 		public static void ReportScore(long score, string board, Action<bool> callback)
 		{
 			reportedScores.Add((board, score));
 			callback?.Invoke(true);
 		}
 		public static void ShowLeaderboardUI() { Debug.Log("Social: ShowLeaderboardUI"); }
-		class LocalUser : ILocalUser
-		{
-			public bool authenticated { get; private set; }
-			public string userName { get { return authenticated ? "Player" : ""; } }
-			public string id { get { return authenticated ? "G:1" : "0"; } }
-			public void Authenticate(Action<bool> callback) { authenticated = true; callback?.Invoke(true); }
-		}
 	}
 
 	public enum DeviceType { Unknown = 0, Handheld = 1, Console = 2, Desktop = 3 }
@@ -171,15 +155,4 @@ namespace UnityEngine
 	}
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }
-}
-
-namespace UnityEngine.SocialPlatforms
-{
-	public interface ILocalUser
-	{
-		bool authenticated { get; }
-		string userName { get; }
-		string id { get; }
-		void Authenticate(Action<bool> callback);
-	}
 }

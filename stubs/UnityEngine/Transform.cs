@@ -37,7 +37,6 @@ namespace UnityEngine
 		public Transform GetChild(int index) { return children[index]; }
 		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; (object)t != null; t = t._parent) if (t == p) return true; return false; }
 
 		/// <summary>Direct child by name, or a path "a/b/c" walked child by child.</summary>
 		public Transform Find(string name)
@@ -65,12 +64,9 @@ namespace UnityEngine
 			get { return (object)_parent == null ? localRotation : _parent.rotation * localRotation; }
 			set { localRotation = (object)_parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
 		}
-		public Vector3 localEulerAngles { set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 eulerAngles { set { rotation = Quaternion.Euler(value); } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p) { return Div(Quaternion.Inverse(rotation) * (p - position), lossyScale); }
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		static Vector3 Div(Vector3 a, Vector3 b) { return new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z); }
 
 		public void Rotate(Vector3 eulerAngles, Space relativeTo = Space.Self)
