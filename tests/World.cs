@@ -36,6 +36,9 @@ public static class World
 		Screen.height = 960;
 		Application.LoadLevel("Loading");
 		Engine.Run(seconds);
+		// The connectivity test and the remote config answer in real time: the game has them before the test goes on.
+		RunUntil(() => WWW.inFlight == 0);
+		Engine.Step();
 	}
 
 	// Steps frames until the condition holds (giving WWW answers real time to arrive) or the time runs out.

@@ -27,7 +27,7 @@ namespace UnityEngine {
 		string err;
 		byte[] body = new byte[0];
 		volatile bool done;
-		internal static int inFlight; // requests not yet answered (the device stand-in waits for them)
+		public static int inFlight; // requests not yet answered (the device stand-in and the tests wait for them)
 
 		public WWW (string url) : this (url, (byte[])null) { }
 		public WWW (string url, WWWForm form) : this (url, form.data) { }
