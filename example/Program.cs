@@ -75,8 +75,11 @@ public static class Program {
 		Swipe ("up", 0, 120);
 		Frames (0.1f);
 		Swipe ("up while moving (jump)", 0, 120);
-		ClimbTo (11);
-		while (data.lastPlayFloorsNum < 14) Move ("up", 0, 120);
+		// The building placed the task pickups on its rows: climb to the floor below the first one.
+		int at = Floor (Pickups ().First (g => g.GetComponent<WenHaoController> ().taskType == 0));
+		Say ("task pickup placed at floor " + at);
+		ClimbTo (at - 3);
+		while (data.lastPlayFloorsNum < at - 1) Move ("up", 0, 120);
 		// Looks up first: waits while something falls in the windows' line above.
 		for (int i = 0; i < 150 && Falling ().Any (g => Math.Abs (g.transform.position.x) < 0.5f && g.transform.position.y - pc.transform.position.y is > -1 and < 10); i++) Frame ();
 		Move ("left, onto the pickup", -120, 0);

@@ -266,7 +266,7 @@ public static class Scene {
 		Get<Language_StyleAttach> (club, Club + item + "Item/Text").text_IDs = ids;
 	}
 
-	// --- The game world: camera, player, the building's templates, pickups, and Game on its root. ---
+	// --- The game world: camera, player, the building's and the pickups' templates, and Game on its root. ---
 	static void BuildWorld () {
 		GameObject cam = Obj ("Main Camera");
 		cam.tag = "MainCamera";
@@ -306,17 +306,15 @@ public static class Scene {
 			Add<Animation> (t.GetChild (0).gameObject).clip = Clip ("Drop");
 		}
 
-		// Task pickups and a hat on the way up.
-		for (int i = 0; i < 2; i++) {
-			GameObject wenHao = Root ("WenHao" + i, ":XR");
-			wenHao.GetComponent<Collider> ().isTrigger = true;
-			wenHao.transform.position = new Vector3 (0, 3.9f + 15 + 25 * i, 0);
-			Add<WenHaoController> (wenHao).taskType = i;
+		// The pickups' templates, switched off: the two task pickups and the hat (InfiniteWallManager places copies).
+		GameObject pickups = Root ("Pickups", "WenHao0:XR;WenHao1:XR;HatPickup:XR");
+		Add<WenHaoController> (Path (pickups, "WenHao0")).taskType = 0;
+		Add<WenHaoController> (Path (pickups, "WenHao1")).taskType = 1;
+		Path (pickups, "HatPickup").tag = "Hat";
+		foreach (Transform t in pickups.transform) {
+			t.collider.isTrigger = true;
+			t.gameObject.SetActiveRecursively (false);
 		}
-		GameObject hat = Root ("HatPickup", ":XR");
-		hat.GetComponent<Collider> ().isTrigger = true;
-		hat.tag = "Hat";
-		hat.transform.position = new Vector3 (0, 3.9f + 25, 0);
 
 		GameObject game = Obj ("Game");
 		Add<InputProcessor> (game);

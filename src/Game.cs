@@ -8,7 +8,7 @@ using UnityEngine;
 ///   "Player"           - the climber, with PlayerController; beside its bone "Bip01" one child model per
 ///                        character, named as the character ("FangNu", "YiZu")
 ///   "GUI"              - the EZ GUI root, with UIControler
-///   "WallPrefabs", "NobodyThrowObjs" - the building's templates (read by InfiniteWallManager)
+///   "WallPrefabs", "NobodyThrowObjs", "Pickups" - the building's templates (read by InfiniteWallManager)
 /// Game adds InfiniteWallManager and DaoJuManager to its own object and reads the saved progress.
 /// </summary>
 public class Game : MonoBehaviour

@@ -10,10 +10,13 @@ using Random = UnityEngine.Random;
 ///   such child is the plain wall used on the first floors and around a fly landing), each child with a
 ///   WallEdgeController is an edge piece placed on every row, a child with a ZhuanQiangCiController is
 ///   the wall spike placed on some rows;
-/// - the children of "NobodyThrowObjs", in order: nobodyThrowObjs (7: 0-3 MoTian, 4-6 MiGong).
+/// - the children of "NobodyThrowObjs", in order: nobodyThrowObjs (7: 0-3 MoTian, 4-6 MiGong);
+/// - the children of "Pickups" (the task pickups and the hat): every pickupFloors-th row gets a copy of
+///   the next one in turn, never on the safe rows; a taken pickup is gone, so copies are not pooled.
 /// A piece keeps its template's x and z; rows are PlayerController.floorHeight apart, row of floor 0 at
 /// the player's start height. Pieces return to the pools themselves (Wall, WallEdgeController,
 /// ZhuanQiangCiController) once passed, and are taken from the pools before new copies are made.
+/// DestroyAllObjects removes every copy, and the objects the opening windows dropped.
 /// </summary>
 public class InfiniteWallManager : MonoBehaviour
 {
@@ -25,6 +28,7 @@ public class InfiniteWallManager : MonoBehaviour
 	public int whichFloorData;				// the floor table of this run: index into hazardPercent
 	public int[] hazardPercent = { 20, 30, 40 };	// chance in % that a row gets a wall other than the plain one
 	public int qiangMianCiPercent = 10;
+	public int pickupFloors = 10;
 	public int safeFloors = 3;
 	public int sectionFloors = 50;			// floors per WallSection
 	public float fillAbove = 24f;			// rows are kept placed up to this height above the player
@@ -34,6 +38,9 @@ public class InfiniteWallManager : MonoBehaviour
 	private Dictionary<eWallType, GameObject> wallTemplates = new Dictionary<eWallType, GameObject>();
 	private List<WallEdgeController> edgeTemplates = new List<WallEdgeController>();
 	private GameObject qiangMianCiTemplate;
+	private List<GameObject> pickupTemplates = new List<GameObject>();
+	private List<string> droppedNames = new List<string>();
+	private int nextPickup;
 	private List<GameObject> spawned = new List<GameObject>();
 	private List<WallSection> sections = new List<WallSection>();
 	private int nextRow;
@@ -68,7 +75,15 @@ public class InfiniteWallManager : MonoBehaviour
 				qiangMianCiTemplate = child;
 			}
 		}
+		foreach (OpenWindowControler window in prefabs.GetComponentsInChildren<OpenWindowControler>(true))
+		{
+			droppedNames.Add(window.droppingObjPrefab.name + "(Clone)");
+		}
 		prefabs.SetActiveRecursively(false);
+		foreach (Transform pickup in GameObject.Find("Pickups").transform)
+		{
+			pickupTemplates.Add(pickup.gameObject);
+		}
 		GameObject throwObjs = GameObject.Find("NobodyThrowObjs");
 		nobodyThrowObjs = new GameObject[throwObjs.transform.childCount];
 		for (int i = 0; i < nobodyThrowObjs.Length; i++)
@@ -86,6 +101,7 @@ public class InfiniteWallManager : MonoBehaviour
 		safeLandFloorCount = 0;
 		safeLandFloor = -100;
 		nextRow = 0;
+		nextPickup = 0;
 		running = true;
 		Update();
 	}
@@ -94,6 +110,10 @@ public class InfiniteWallManager : MonoBehaviour
 	{
 		foreach (GameObject go in spawned) Destroy(go);
 		spawned.Clear();
+		foreach (GameObject go in FindObjectsOfType(typeof(GameObject)))
+		{
+			if (droppedNames.Contains(go.name)) Destroy(go);
+		}
 		foreach (Queue<Wall> q in wallQueueMap.Values) q.Clear();
 		foreach (Queue<WallEdgeController> q in wallEdgeQueueMap.Values) q.Clear();
 		qiangMianCiQueue.Clear();
@@ -156,6 +176,11 @@ public class InfiniteWallManager : MonoBehaviour
 		if (qiangMianCiTemplate != null && !safe && Random.Range(0, 100) < qiangMianCiPercent)
 		{
 			Place(qiangMianCiQueue.Count > 0 ? qiangMianCiQueue.Dequeue() : Copy(qiangMianCiTemplate), qiangMianCiTemplate, y);
+		}
+		if (pickupTemplates.Count > 0 && !safe && floor % pickupFloors == 0)
+		{
+			GameObject pickup = pickupTemplates[nextPickup++ % pickupTemplates.Count];
+			Place(Copy(pickup), pickup, y);
 		}
 	}
 

@@ -121,7 +121,7 @@ public class RunHazardTests
 	public void ProgressSurvivesARestart ()
 	{
 		StartRun(jieZu: 2);
-		Engine.SendMessage(GameObject.Find("WenHao0"), "OnTriggerEnter", Body);
+		Engine.SendMessage(GameObject.Find("WenHao0(Clone)"), "OnTriggerEnter", Body);
 		World.UI.SendMessage("OnPressedJieZuXianDengBtn");
 		Engine.Run(4f);
 		World.UI.SendMessage("OnPressedPause");

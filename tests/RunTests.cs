@@ -128,15 +128,16 @@ public class RunTests
 		Assert.InRange(All<Wall>().Max(w => w.transform.position.y) - y, 23f, 25f);
 	}
 
-	// A pickup gives the next task, that many floors up; the arrow climbs the ruler; at the target the
-	// coins (type 0) or the score (other types) are paid, once.
+	// The building places the pickups; one gives the next task, that many floors up; the arrow climbs the
+	// ruler; at the target the coins (type 0) or the score (other types) are paid, once. A new run has
+	// a fresh building with fresh pickups, one of each type on its first rows.
 	[Theory]
 	[InlineData(0, 50, 12)]
 	[InlineData(1, 0, 1012)]
 	public void ATaskPickupIsRewardedAtItsTargetFloor (int type, int coins, int score)
 	{
 		StartRun();
-		GameObject pickup = GameObject.Find("WenHao" + type);
+		GameObject pickup = GameObject.Find("WenHao" + type + "(Clone)");
 		Engine.SendMessage(pickup, "OnTriggerEnter", Body);
 		Engine.Step();
 		Transform page = UI.taskPage.transform;
@@ -145,6 +146,11 @@ public class RunTests
 		Assert.Equal(-161f + 32.2f * PC.floor, UI.tiShiRulerAndJianTou.transform.FindChild("JianTou").localPosition.y, 1);
 		ClimbTo(12);
 		Assert.Equal((coins, coins, score, false), (World.Data.scatteredData.currentTotalCoins, GD.lastPlayCoinsNum, GD.lastPlayScore, UI.taskData.hasTask));
+		UI.SendMessage("OnPressedPause");
+		UI.SendMessage("OnPressedGamePausePageRestartBtn");
+		UI.SendMessage("OnPressedWarningWindowYes");
+		Assert.True(World.RunUntil(() => Game.gameState == GameState_Gaming));
+		Assert.Equal(new[] { 0, 1 }, All<WenHaoController>().Select(w => w.taskType).OrderBy(t => t));
 	}
 
 	// A fly item is spent and saved, flies its floors onto plain walls, sets the score factor; none owned: nothing.
@@ -171,7 +177,8 @@ public class RunTests
 	{
 		StartRun();
 		World.Data.daoJuItemLevel.maoZiLevel = 1;
-		Engine.SendMessage(Game.player, "OnTriggerEnter", GameObject.Find("HatPickup").collider);
+		ClimbTo(7);
+		Engine.SendMessage(Game.player, "OnTriggerEnter", GameObject.Find("HatPickup(Clone)").collider);
 		Engine.Run(5f);
 		Assert.True(UI.gameHatBarPage.active);
 		Assert.Equal(0.5f, UI.gameHatBarPage.transform.FindChild("ProgressBar").GetComponent<UIProgressBar>().Value, 1);

@@ -15,7 +15,7 @@
 //   Exceptions              exceptions thrown by scripts (logged through Debug.LogError, as the engine does).
 // Awake runs when a component is added (also on an inactive object — simplification), Start before its first
 // Update. Objects whose own `active` flag is false, and disabled behaviours, get no messages. Coroutines end
-// when their component is destroyed; they keep running while it is disabled.
+// when their component is destroyed or its object is switched off; they keep running while it is disabled.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -171,6 +171,10 @@ namespace UnityEngine
 			Coroutine w = co.waiter;
 			co.waiter = null;
 			if (w != null && !w.done && w.waitOn == co && !w.owner.destroyed && w.yieldFrame < Time.frameCount) Advance(w);
+		}
+		internal static void EndCoroutines(GameObject go)
+		{
+			foreach (Coroutine co in coroutines) if (co.owner.go == go) co.done = true;
 		}
 		static void ResumeCoroutines()
 		{

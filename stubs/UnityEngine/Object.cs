@@ -142,7 +142,13 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		public readonly Transform transform;
-		public bool active = true;
+		bool _active = true;
+		/// <summary>The object's own flag; switching it off ends the coroutines of its components, as the engine does.</summary>
+		public bool active
+		{
+			get { return _active; }
+			set { _active = value; if (!value) Engine.EndCoroutines(this); }
+		}
 		public string tag = "Untagged";
 		public int layer;
 
