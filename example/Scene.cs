@@ -240,7 +240,7 @@ public static class Scene {
 		ui.warningWindow_restartTxt = new GameObject[] { Path (warning, "restartTxt") };
 		ui.warningWindow_quitTxt = new GameObject[] { Path (warning, "quitTxt") };
 		ui.storeNumText = new SpriteText[] { Get<SpriteText> (main, "Club/StoreNum"), Get<SpriteText> (over, "ShangDianButton/StoreNum") };
-		ui.notActiveList = new GameObject[0];
+		ui.notActiveList = new GameObject[] { confirm, fail };
 		ui.txt_hats = new SpriteText[6];
 		for (int i = 0; i < 6; i++) ui.txt_hats [i] = Get<SpriteText> (hat, "hats/Mover/c" + i + "/txt");
 		// The promotion labels: ids 1..6 on the IAP page at 0..4 and 10, on the club page at 5..9 and 11.

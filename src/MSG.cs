@@ -35,4 +35,8 @@ public class MSGSub
 	public int chartboost_Interval = 3;
 	public int[] flurry_Switch = {1, 1, 1, 1, 1};
 	public int flurry_Interval = 3;
+	// message centre (UIControler.ShowMessageCenterWindow): title, text and link; empty shows no badge
+	public string[] messageCenter_Title = {"", "", "", "", ""};
+	public string[] messageCenter_Content = {"", "", "", "", ""};
+	public string[] messageCenter_Link = {"", "", "", "", ""};
 }

@@ -288,6 +288,13 @@ public class WWW_Communication : MonoBehaviour {
 			Game.uiController.SetFreeButtonState(tmp_tapjoylimei);
 		}
 		#endregion
+		
+		#region MessageCenter
+		MessageCenterData tmp_message = Game.gameDataManager.gameData.messageCenterData;
+		tmp_message.title = tmp_wwwRecord.messageCenter_Title[currentLanguage];
+		tmp_message.content = tmp_wwwRecord.messageCenter_Content[currentLanguage];
+		tmp_message.link = tmp_wwwRecord.messageCenter_Link[currentLanguage];
+		#endregion
 	}
 	
 	public static void WWW_AddParam(ref string link,bool isFirstOne,string param, string paramValue){

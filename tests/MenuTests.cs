@@ -12,15 +12,16 @@ public class MenuTests
 	public void MainPageSlidesAndMessageCentreBadge ()
 	{
 		World.Boot();
+		Assert.False(UI.IAPConfirmWindow.active || UI.IAPConfirmWindowFail.active);
+		// The message that the remote config (stubs/config.json) sends for this language.
 		MessageCenterData m = World.Data.messageCenterData;
-		Assert.False(Main("MessageCenter/NewTip").renderer.enabled);
+		Assert.Equal(("News", "http://example.com/news/en"), (m.title, m.link));
 
 		UI.HideMainPageNow();
 		Engine.Run(0.5f);
 		Assert.Equal(768f, Main("Club").position.x);
 
-		// A new message: the badge shows while the page slides in, input is blocked until the last slide ends.
-		m.title = "News"; m.content = "Hello"; m.link = "http://news";
+		// Not opened yet: the badge shows while the page slides in, input is blocked until the last slide ends.
 		UI.ShowMainPage();
 		Assert.True(Main("MessageCenter/NewTip").renderer.enabled);
 		Assert.True(Main("VirtualHider").collider.enabled);
@@ -45,7 +46,7 @@ public class MenuTests
 		Assert.True(UI.messageCenterWindow.active);
 		Assert.True(UI.blackPage.gameObject.active);
 		Assert.Equal("News", UI.messageCenterWindow.transform.FindChild("Title").GetComponent<SpriteText>().Text);
-		Assert.Equal("http://news", UI.messageCenterWindow.transform.FindChild("HttpBtn").GetComponent<UIBtnWWW>().URL);
+		Assert.Equal(m.link, UI.messageCenterWindow.transform.FindChild("HttpBtn").GetComponent<UIBtnWWW>().URL);
 		Assert.False(Main("MessageCenter/NewTip").renderer.enabled);
 		Assert.True(new GameDataManager().MessagePressed());
 		UI.CloseMessageCenterWindow();
@@ -53,12 +54,18 @@ public class MenuTests
 		Assert.False(UI.blackPage.gameObject.active);
 		Assert.Equal(10000f, UI.messageCenterWindow.transform.position.x);
 
-		// Opened and nothing new: no badge; another message brings it back.
+		// Opened and nothing new: no badge; another message from the config brings it back, an empty one not.
 		UI.ShowMainPageNow();
 		Assert.False(Main("MessageCenter/NewTip").renderer.enabled);
-		m.content = "Again";
+		string[] title = World.Data.wwwRecord.messageCenter_Title, content = World.Data.wwwRecord.messageCenter_Content;
+		content[(int)Game.systemLanguage] = "Again";
+		UI.www_Communication.DoDefault();
 		UI.ShowMainPageNow();
 		Assert.True(Main("MessageCenter/NewTip").renderer.enabled);
+		title[(int)Game.systemLanguage] = content[(int)Game.systemLanguage] = "";
+		UI.www_Communication.DoDefault();
+		UI.ShowMainPageNow();
+		Assert.False(Main("MessageCenter/NewTip").renderer.enabled);
 		Assert.Empty(Engine.Exceptions);
 	}
 
