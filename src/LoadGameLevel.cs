@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -144,7 +145,7 @@ public class LoadGameLevel : MonoBehaviour {
 	
 	private void LoadAppVersion(string txt)
 	{
-		double vnumber = Convert.ToDouble(txt);
+		double vnumber = Convert.ToDouble(txt, CultureInfo.InvariantCulture);
 		ConstantData.AppVersion = (float)vnumber;
 	}
 	

@@ -212,7 +212,9 @@ public partial class UIControler : MonoBehaviour {
 		tmpObj.transform.position = new Vector3(posX, posY, tmpObj.transform.position.z);
 		posX = -247*screen_X_Ratio_Pos;
 		posY = -420 *screen_Y_Ratio_Pos;
-		iTween.MoveTo(tmpObj, iTween.Hash("position", new Vector3(posX, posY, tmpObj.transform.position.z), "time", 0.15f*Time.timeScale, "easetype", iTween.EaseType.linear, "delay", delayParms*0.4f*Time.timeScale));
+		// Options ends last, at 0.8 + 0.15 = 0.95 s at timeScale 1, with MessageCenter (switched off
+		// in English). Its callback is what unblocks input, so taps wait until every slide has ended.
+		iTween.MoveTo(tmpObj, iTween.Hash("position", new Vector3(posX, posY, tmpObj.transform.position.z), "time", 0.15f*Time.timeScale, "easetype", iTween.EaseType.linear, "onComplete","MoveGameMainPageComplete","onCompleteTarget",gameObject, "delay", delayParms*0.4f*Time.timeScale));
 		
 		tmpObj = gameMainPage.transform.FindChild("MessageCenter").gameObject;
 		posX = -747*screen_X_Ratio_Pos;
@@ -253,15 +255,14 @@ public partial class UIControler : MonoBehaviour {
 		posY = -387 *screen_Y_Ratio_Pos;
 		tmpObj.transform.position = new Vector3(posX, posY, tmpObj.transform.position.z);
 		posX = 238*screen_X_Ratio_Pos;
-		// Achievements ends at 0.4 + 0.3 = 0.7 s at timeScale 1. Its callback is what unblocks
-		// input, so changing its delay or time moves the moment taps are accepted.
-		iTween.MoveTo(tmpObj, iTween.Hash("position", new Vector3(posX, posY, tmpObj.transform.position.z), "time", 0.3f*Time.timeScale, "easetype", iTween.EaseType.linear, "onComplete","MoveGameMainPageComplete","onCompleteTarget",gameObject, "delay", delayParms*0.2f*Time.timeScale));
+		iTween.MoveTo(tmpObj, iTween.Hash("position", new Vector3(posX, posY, tmpObj.transform.position.z), "time", 0.3f*Time.timeScale, "easetype", iTween.EaseType.linear, "delay", delayParms*0.2f*Time.timeScale));
 
 		
 	}
 	
 	/// <summary>
-	/// Called by iTween when the Achievements entry tween completes. It lifts the input block. It
+	/// Called by iTween when the last entry tween completes (Achievements in ShowMainPageNow,
+	/// Options in ShowMainPage). It lifts the input block. It
 	/// also records any new message as seen, so the badge test in the show methods treats it as old
 	/// the next time.
 	/// </summary>

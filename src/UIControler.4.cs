@@ -301,12 +301,12 @@ public partial class UIControler : MonoBehaviour
 		Transform MainPageButton2=gameClubPage.transform.FindChild("MainPageButton2");
 		if(MainPageButton!=null)
 		{
-			MainPageButton.renderer.enabled=true;
+			MainPageButton.renderer.enabled=!ClubIsForGameover;
 		}
 		if(MainPageButton2!=null)
 		{
-			MainPageButton2.renderer.enabled=false;
-			MainPageButton2.GetChild(0).renderer.enabled=false;
+			MainPageButton2.renderer.enabled=ClubIsForGameover;
+			MainPageButton2.GetChild(0).renderer.enabled=ClubIsForGameover;
 		}
 	}
 	

@@ -274,8 +274,7 @@ public partial class UIControler : MonoBehaviour
 			SpriteText Text 											=	gameMainPage.transform.FindChild("GetCoin/txt").GetComponent<SpriteText>() as SpriteText;
 			Text.Text													= ConstantData.languageList[98].text[(int)Game.systemLanguage];
 			
-			// The X position is scaled by screen_Y_Ratio_Pos, not the X ratio.
-			posX														= 468 * screen_Y_Ratio_Pos;
+			posX														= 468 * screen_X_Ratio_Pos;
 			posY														= 35 * screen_Y_Ratio_Pos;
 			iTween.MoveTo(
 				gameMainPage.transform.FindChild("GetCoin").gameObject,

@@ -29,6 +29,8 @@ public partial class UIControler : MonoBehaviour
 	public GameObject backGround;
 	public GameObject coinNumBtn;
 	private float SpecialScaleForAvartar = 1;
+	// The rebirth-page avatar's y as the scene placed it, read at the first UpdatePlayerAvartarViewSubDie.
+	private float rebornAvartarY = float.NaN;
 	private bool isPause = false;
 	public WWW_Communication www_Communication;
     public GameObject gameClubPage;
@@ -157,7 +159,7 @@ public partial class UIControler : MonoBehaviour
 			}
 			foreach (SpriteText i in GameObject.FindObjectsOfType(typeof(SpriteText)))
 			{
-				if(i.gameObject.tag !="FixedXYRate" || i.gameObject.tag !="Pos4NoMove")
+				if(i.gameObject.tag !="FixedXYRate" && i.gameObject.tag !="Pos4NoMove")
 				{
 					i.transform.localScale = new Vector3(i.transform.localScale.x/(quanPingX/width),i.transform.localScale.y,i.transform.localScale.z);
 				}
@@ -522,19 +524,22 @@ public partial class UIControler : MonoBehaviour
 	{
 		playerAvartar.controlIsEnabled = false;
 		Texture2D temp = null;
+		if(float.IsNaN(rebornAvartarY))
+			rebornAvartarY = playerAvartar.transform.localPosition.y;
 		if(Game.gameDataManager.currentCharacter.isMale)
 		{
 			// The male avatar uses the texture band from v = 0.2 to 1.0.
 			playerAvartar.SetUVs(new Rect(0,0.2f,1,0.8f));
 			playerAvartar.SetSize(x1*SpecialScaleForAvartar,y1);
+			playerAvartar.transform.localPosition = new Vector3 (playerAvartar.transform.localPosition.x,rebornAvartarY,playerAvartar.transform.localPosition.z);
 			temp = Resources.Load("GUITextures/man") as Texture2D;
 		}
 		else
 		{
 			playerAvartar.SetUVs(new Rect(0,0,1,1));
 			playerAvartar.SetSize(x2*SpecialScaleForAvartar,y2);
-			// The shift is relative, so each call lowers the female avatar another 8.5 units.
-			playerAvartar.transform.localPosition = new Vector3 (playerAvartar.transform.localPosition.x,playerAvartar.transform.localPosition.y - 8.5f,playerAvartar.transform.localPosition.z);
+			// The female avatar sits 8.5 units below the scene's place, however often this runs.
+			playerAvartar.transform.localPosition = new Vector3 (playerAvartar.transform.localPosition.x,rebornAvartarY - 8.5f,playerAvartar.transform.localPosition.z);
 			temp = Resources.Load("GUITextures/girl-lose") as Texture2D;
 		}
 		playerAvartar.renderer.material.mainTexture = temp;

@@ -22,7 +22,8 @@ public class set : MonoBehaviour {
 			if(b.name == "TotalCoins" && b.GetComponentInChildren<SpriteText>()!=null){
 				SpriteText st = b.GetComponentInChildren<SpriteText>();
 				Language_StyleAttach lsa = st.GetComponent<Language_StyleAttach>();
-				lsa.font_style = 1;
+				if(lsa != null)
+					lsa.font_style = 1;
 			}
 		}
 	}

@@ -36,4 +36,17 @@ public class BootTests
 		Engine.Run(1f);
 		Assert.Equal((157f, "512345678", 1f, false), (start.position.x, ConstantData.AppID, ConstantData.AppVersion, ConstantData.isTest));
 	}
+
+	// A screen a little wider than 2:3 (720x960): the GUI root is stretched by 1.125 and every text is
+	// narrowed by it once, a text tagged to keep its place as much as the rest.
+	[Fact]
+	public void TheScreenFitNarrowsEachTextOnce ()
+	{
+		Engine.RegisterLevel("CrazyClimber", () => { Scene.BuildGame(); GameObject.Find("ScoreText").tag = "Pos4NoMove"; });
+		try { World.Boot(width: 720); } finally { Scene.Register(); }
+		Assert.Equal(1.125f, GameObject.Find("GUI").transform.localScale.x);
+		Assert.Equal(1 / 1.125f, World.UI.countDownTimer.transform.localScale.x);
+		Assert.Equal(1 / 1.125f, World.UI.scoreText.transform.localScale.x);
+		Assert.Empty(Engine.Exceptions);
+	}
 }

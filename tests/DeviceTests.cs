@@ -1,13 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
 // Job 19: ads, more games, sharing, rating, new version, analytics and leaderboards through the device stand-in.
 public class DeviceTests : IDisposable
 {
+	readonly CultureInfo culture = CultureInfo.CurrentCulture;
+
 	public void Dispose ()
 	{
+		CultureInfo.CurrentCulture = culture;
 		SystemInfo.deviceType = DeviceType.Handheld;
 		iPhone.generation = iPhoneGeneration.iPhone4;
 		Application.systemLanguage = UnityEngine.SystemLanguage.English;
@@ -118,13 +122,15 @@ public class DeviceTests : IDisposable
 	[Fact]
 	public void NewVersionDialogInTheDeviceLanguageAndYesOpensTheStore ()
 	{
+		// A German device writes numbers with a decimal comma; the app is still version 1.0 (settings.txt).
 		Application.systemLanguage = UnityEngine.SystemLanguage.German;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		World.Boot();
 		Assert.True(World.RunUntil(() => World.Data.wwwRecord.newVer_Lan4_0 != ""));
 		WWW_Communication www = GameObject.Find("WWW_Communication").GetComponent<WWW_Communication>();
 		Device.Clear();
 		www.DoDefault();
-		World.Data.wwwRecord.newVer_latestVer = ConstantData.AppVersion + 0.1f;
+		World.Data.wwwRecord.newVer_latestVer = 1.1f;
 		www.DoDefault();
 		Assert.Equal(new[] { "device: _NewVersion(Neue Version,Eine neue Version ist verfügbar. Jetzt aktualisieren?)" }, Device.Log);
 		Send("NewVersion", "YES");

@@ -27,7 +27,7 @@ public class MenuTests
 		Assert.True(Main("VirtualHider").collider.enabled);
 		Engine.Run(0.5f);
 		Assert.True(Main("VirtualHider").collider.enabled);
-		Engine.Run(0.4f);
+		Engine.Run(0.5f);
 		Assert.False(Main("VirtualHider").collider.enabled);
 		Assert.Equal(248f, Main("Club").position.x);
 		Assert.Equal(-99f, Main("PlayerAvartar").position.x);

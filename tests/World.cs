@@ -23,7 +23,7 @@ public static class World
 	}
 
 	// A new engine and, unless keepProgress, a new player; loads the loading level and runs until the main page is up.
-	public static void Boot (bool keepProgress = false, float seconds = 6f)
+	public static void Boot (bool keepProgress = false, float seconds = 6f, int width = 640)
 	{
 		Engine.Reset();
 		if (!keepProgress)
@@ -32,7 +32,7 @@ public static class World
 		Device.StoreKitPays = false;
 		GameServer.AcceptVerify = false;
 		Debug.Output = null;
-		Screen.width = 640;
+		Screen.width = width;
 		Screen.height = 960;
 		Application.LoadLevel("Loading");
 		Engine.Run(seconds);
