@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 15: the stats page, the award checks started by name, the bonus multiplier, tabs and back.
+// The stats page, the award checks started by name, the bonus multiplier, tabs and back.
 public class AchievementTests
 {
 	static string Name (int i)

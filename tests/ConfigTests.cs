@@ -4,7 +4,7 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Job 17: the remote config (WWW_Communication): connectivity test, fetch, decrypt, parse, save, apply.
+// The remote config (WWW_Communication): connectivity test, fetch, decrypt, parse, save, apply.
 public class ConfigTests
 {
 	// The server stand-in's config.json with some English ("_1") values changed.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Job 22: the cheat button and example.cs.
+// The cheat button and example.cs.
 public class DebugToolsTests
 {
 	[Fact]

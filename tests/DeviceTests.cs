@@ -4,7 +4,7 @@ using System.Globalization;
 using UnityEngine;
 using Xunit;
 
-// Job 19: ads, more games, sharing, rating, new version, analytics and leaderboards through the device stand-in.
+// Ads, more games, sharing, rating, new version, analytics and leaderboards through the device stand-in.
 public class DeviceTests : IDisposable
 {
 	readonly CultureInfo culture = CultureInfo.CurrentCulture;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Job 18: free coins (OnPressedFreeButton by state, TapjoyControl and the offer walls' callbacks).
+// Free coins (OnPressedFreeButton by state, TapjoyControl and the offer walls' callbacks).
 public class FreeCoinsTests
 {
 	static List<string> log = new List<string>();

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 10: the fall → revive offer → revive or game over → tally and its buttons.
+// The fall → revive offer → revive or game over → tally and its buttons.
 public class GameOverTests
 {
 	// Boots (saved progress edited first by `save`) and plays until the countdown is over.

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Job 16: buying coins (IAP page, useStoreKit through the StoreKit and game-server stand-ins).
+// Buying coins (IAP page, useStoreKit through the StoreKit and game-server stand-ins).
 public class IapTests
 {
 	static int Coins { get { return World.Data.scatteredData.currentTotalCoins; } }

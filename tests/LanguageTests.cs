@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 21: texts in the device language (Language_StyleAttach, Language_Setter, Language_Getter) and set.cs's editor commands.
+// Texts in the device language (Language_StyleAttach, Language_Setter, Language_Getter) and set.cs's editor commands.
 public class LanguageTests : System.IDisposable
 {
 	public void Dispose () { Application.systemLanguage = UnityEngine.SystemLanguage.English; }

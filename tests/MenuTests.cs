@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 2 (main page, message centre, bonus coins) and 14 (options).
+// The main page, message centre, bonus coins and options.
 public class MenuTests
 {
 	static UIControler UI { get { return World.UI; } }

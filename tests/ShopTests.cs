@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 11 (club shop), 12 (characters) and 13 (hats).
+// The club shop, characters and hats.
 public class ShopTests
 {
 	const string Mover = "GameClubScrollList/Mover/";
