@@ -1,9 +1,3 @@
-using System;
-using UnityEngine;
-using Random = UnityEngine.Random;
-using JsonFx.Json;
-
-
 /// <summary>
 /// Timing and movement data for one animation.
 /// </summary>

@@ -1,7 +1,3 @@
-using System.Security.Cryptography;
-using UnityEngine;
-
-
 /// <summary>
 /// Each constant is a fixed position in Language.text; every language record must hold its texts in
 /// this same order.

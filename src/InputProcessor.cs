@@ -1,6 +1,4 @@
-using System;
 using UnityEngine;
-using Random = UnityEngine.Random;
 
 /// <summary>
 /// Turns touch swipes or held A/D/W keys into climb and jump commands for the player controller,

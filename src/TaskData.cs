@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// The task of the current run: a WenHao pickup hands out the next famous building of the list,

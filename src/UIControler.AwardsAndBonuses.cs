@@ -1,8 +1,4 @@
 using UnityEngine;
-using System.Xml.XPath;
-using System.Xml.Xsl;
-using System.Xml.Serialization;
-using JsonFx.Json;
 
 public partial class UIControler : MonoBehaviour
 {

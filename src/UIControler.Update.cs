@@ -1,5 +1,3 @@
-using System;
-using JsonFx.Json;
 using UnityEngine;
 
 public partial class UIControler : MonoBehaviour

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Runtime.InteropServices;
-using JsonFx.Json;
 /// <summary>
 /// Static bridge to native iOS calls; every wrapper skips the call on desktop.
 /// </summary>
