@@ -80,7 +80,7 @@ public class LoadGameLevel : MonoBehaviour {
 			//原有按钮,收缩比列是X:Y/1.1875 
 			foreach(GameObject tempbutton in GameObject.FindGameObjectsWithTag("FixedXYRate"))
 			{
-				UIButton xx = tempbutton.transform.GetComponent<UIButton>();
+				UIButton xx = tempbutton.GetComponent<UIButton>();
 				if(xx!=null)
 				{
 					// Buttons shrink through their own width; other tagged objects shrink through
@@ -120,7 +120,7 @@ public class LoadGameLevel : MonoBehaviour {
 		{
 			// Much narrower screens scale the whole page down evenly, then stretch FullfillObj
 			// back in y so they still fill the height.
-			ScaleRate = width/screenWidth;;
+			ScaleRate = width/screenWidth;
 			GameObject page = GameObject.Find("LoadingPage");
 			page.transform.localScale = new Vector3(page.transform.localScale.x*ScaleRate,page.transform.localScale.y*ScaleRate,page.transform.localScale.z);
 			foreach(GameObject tempPageEle in GameObject.FindGameObjectsWithTag("FullfillObj"))

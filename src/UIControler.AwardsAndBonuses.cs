@@ -182,13 +182,13 @@ public partial class UIControler : MonoBehaviour
 		taskPage.transform.localPosition  = new Vector3(posX,posY,2);
 		iTween.MoveBy(taskPage.gameObject,iTween.Hash("amount",new Vector3(294 * screen_X_Ratio_Pos , 0 , 0) , "time" , 0.3f, "easetype" , iTween.EaseType.easeInOutExpo));
 		
-		UIButton title_text            = taskPage.transform.FindChild("Title").GetComponent<UIButton>() as UIButton;
+		UIButton title_text            = taskPage.transform.FindChild("Title").GetComponent<UIButton>();
 		GameObject taskBg               = taskPage.transform.FindChild("JinBiShu").gameObject;
 		// The coin background is hidden and the FenShuText label is shown instead; the label then
 		// shows the task's floor count.
 		taskBg.SetActiveRecursively(false);
 		
-		SpriteText jinBiShu_text        = taskPage.transform.FindChild("FenShuText").GetComponent<SpriteText>() as SpriteText;
+		SpriteText jinBiShu_text        = taskPage.transform.FindChild("FenShuText").GetComponent<SpriteText>();
 		jinBiShu_text.gameObject.active = true;
 			
 		title_text.Text                = ConstantData.languageList[15].text[(int)Game.systemLanguage];
@@ -199,7 +199,7 @@ public partial class UIControler : MonoBehaviour
 		jinBiShu_text.Text             =  shuLiang;
 		
 		string shuoMingText            = ConstantData.taskData[(int)Game.systemLanguage].taskList[taskData.currentTaskIndex].name;
-		SpriteText TaskNameText        = taskPage.transform.FindChild("TaskName").GetComponent<SpriteText>() as SpriteText;
+		SpriteText TaskNameText        = taskPage.transform.FindChild("TaskName").GetComponent<SpriteText>();
 		TaskNameText.Text              = shuoMingText;
 	}
 	
@@ -267,7 +267,7 @@ public partial class UIControler : MonoBehaviour
 		{
 			isPendingMainPageMoneyBtDestroy 							= true;
 		
-			SpriteText Text 											=	gameMainPage.transform.FindChild("GetCoin/txt").GetComponent<SpriteText>() as SpriteText;
+			SpriteText Text 											=	gameMainPage.transform.FindChild("GetCoin/txt").GetComponent<SpriteText>();
 			Text.Text													= ConstantData.languageList[98].text[(int)Game.systemLanguage];
 			
 			posX														= 468 * screen_X_Ratio_Pos;
@@ -442,8 +442,8 @@ public partial class UIControler : MonoBehaviour
             // in the hidden labels.
             bonusNows[0].Text                                   = "x" + Game.gameDataManager.gameData.wwwRecord.IAPBonus_Num_id1.ToString();
             bonusNows_club[0].Text                              = "x" + Game.gameDataManager.gameData.wwwRecord.IAPBonus_Num_id1.ToString();
-			bonus_Old[0].gameObject.layer						= 10;
-			bonus_Old[5].gameObject.layer						= 10;
+			bonus_Old[0].layer						= 10;
+			bonus_Old[5].layer						= 10;
 			for(int i = 0;i < bonus_New[0].transform.GetChildCount();i ++)
 			{
 				bonus_New[0].transform.GetChild(i).gameObject.layer		= 8;
@@ -455,8 +455,8 @@ public partial class UIControler : MonoBehaviour
 		}
 		else
 		{
-			bonus_Old[0].gameObject.layer						= 8;
-			bonus_Old[5].gameObject.layer						= 8;
+			bonus_Old[0].layer						= 8;
+			bonus_Old[5].layer						= 8;
 			for(int i = 0;i < bonus_New[0].transform.GetChildCount();i ++)
 			{
 				bonus_New[0].transform.GetChild(i).gameObject.layer		= 10;
@@ -472,8 +472,8 @@ public partial class UIControler : MonoBehaviour
 		{
             bonusNows[1].Text                                   = "x" + Game.gameDataManager.gameData.wwwRecord.IAPBonus_Num_id2.ToString();
             bonusNows_club[1].Text                              = "x" + Game.gameDataManager.gameData.wwwRecord.IAPBonus_Num_id2.ToString();
-			bonus_Old[1].gameObject.layer						= 10;
-			bonus_Old[6].gameObject.layer						= 10;
+			bonus_Old[1].layer						= 10;
+			bonus_Old[6].layer						= 10;
 			for(int i = 0;i < bonus_New[1].transform.GetChildCount();i ++)
 			{
 				bonus_New[1].transform.GetChild(i).gameObject.layer		= 8;
@@ -485,8 +485,8 @@ public partial class UIControler : MonoBehaviour
 		}
 		else
 		{
-			bonus_Old[1].gameObject.layer						= 8;
-			bonus_Old[6].gameObject.layer						= 8;
+			bonus_Old[1].layer						= 8;
+			bonus_Old[6].layer						= 8;
 			for(int i = 0;i < bonus_New[1].transform.GetChildCount();i ++)
 			{
 				bonus_New[1].transform.GetChild(i).gameObject.layer		= 10;
@@ -502,8 +502,8 @@ public partial class UIControler : MonoBehaviour
 		{
             bonusNows[2].Text                                   = "x" + Game.gameDataManager.gameData.wwwRecord.IAPBonus_Num_id3.ToString();
             bonusNows_club[2].Text                              = "x" + Game.gameDataManager.gameData.wwwRecord.IAPBonus_Num_id3.ToString();
-			bonus_Old[2].gameObject.layer						= 10;
-			bonus_Old[7].gameObject.layer						= 10;
+			bonus_Old[2].layer						= 10;
+			bonus_Old[7].layer						= 10;
 			for(int i = 0;i < bonus_New[2].transform.GetChildCount();i ++)
 			{
 				bonus_New[2].transform.GetChild(i).gameObject.layer		= 8;
@@ -515,8 +515,8 @@ public partial class UIControler : MonoBehaviour
 		}
 		else
 		{
-			bonus_Old[2].gameObject.layer						= 8;
-			bonus_Old[7].gameObject.layer						= 8;
+			bonus_Old[2].layer						= 8;
+			bonus_Old[7].layer						= 8;
 			for(int i = 0;i < bonus_New[2].transform.GetChildCount();i ++)
 			{
 				bonus_New[2].transform.GetChild(i).gameObject.layer		= 10;
@@ -532,8 +532,8 @@ public partial class UIControler : MonoBehaviour
 		{
             bonusNows[3].Text                                   = "x" + Game.gameDataManager.gameData.wwwRecord.IAPBonus_Num_id4.ToString();
             bonusNows_club[3].Text                              = "x" + Game.gameDataManager.gameData.wwwRecord.IAPBonus_Num_id4.ToString();
-			bonus_Old[3].gameObject.layer						= 10;
-			bonus_Old[8].gameObject.layer						= 10;
+			bonus_Old[3].layer						= 10;
+			bonus_Old[8].layer						= 10;
 			for(int i = 0;i < bonus_New[3].transform.GetChildCount();i ++)
 			{
 				bonus_New[3].transform.GetChild(i).gameObject.layer		= 8;
@@ -545,8 +545,8 @@ public partial class UIControler : MonoBehaviour
 		}
 		else
 		{
-			bonus_Old[3].gameObject.layer						= 8;
-			bonus_Old[8].gameObject.layer						= 8;
+			bonus_Old[3].layer						= 8;
+			bonus_Old[8].layer						= 8;
 			for(int i = 0;i < bonus_New[3].transform.GetChildCount();i ++)
 			{
 				bonus_New[3].transform.GetChild(i).gameObject.layer		= 10;
@@ -562,8 +562,8 @@ public partial class UIControler : MonoBehaviour
 		{
             bonusNows[4].Text                                   = "x" + Game.gameDataManager.gameData.wwwRecord.IAPBonus_Num_id5.ToString();
             bonusNows_club[4].Text                              = "x" + Game.gameDataManager.gameData.wwwRecord.IAPBonus_Num_id5.ToString();
-			bonus_Old[4].gameObject.layer						= 10;
-			bonus_Old[9].gameObject.layer						= 10;
+			bonus_Old[4].layer						= 10;
+			bonus_Old[9].layer						= 10;
 			for(int i = 0;i < bonus_New[4].transform.GetChildCount();i ++)
 			{
 				bonus_New[4].transform.GetChild(i).gameObject.layer		= 8;
@@ -575,8 +575,8 @@ public partial class UIControler : MonoBehaviour
 		}
 		else
 		{
-			bonus_Old[4].gameObject.layer						= 8;
-			bonus_Old[9].gameObject.layer						= 8;
+			bonus_Old[4].layer						= 8;
+			bonus_Old[9].layer						= 8;
 			for(int i = 0;i < bonus_New[4].transform.GetChildCount();i ++)
 			{
 				bonus_New[4].transform.GetChild(i).gameObject.layer		= 10;
@@ -592,8 +592,8 @@ public partial class UIControler : MonoBehaviour
 		{
             bonusNows[5].Text                                   = "x" + Game.gameDataManager.gameData.wwwRecord.IAPBonus_Num_id6.ToString();
             bonusNows_club[5].Text                              = "x" + Game.gameDataManager.gameData.wwwRecord.IAPBonus_Num_id6.ToString();
-			bonus_Old[10].gameObject.layer						= 10;
-			bonus_Old[11].gameObject.layer						= 10;
+			bonus_Old[10].layer						= 10;
+			bonus_Old[11].layer						= 10;
 			for(int i = 0;i < bonus_New[10].transform.GetChildCount();i ++)
 			{
 				bonus_New[10].transform.GetChild(i).gameObject.layer		= 8;
@@ -605,8 +605,8 @@ public partial class UIControler : MonoBehaviour
 		}
 		else
 		{
-			bonus_Old[10].gameObject.layer						= 8;
-			bonus_Old[11].gameObject.layer						= 8;
+			bonus_Old[10].layer						= 8;
+			bonus_Old[11].layer						= 8;
 			for(int i = 0;i < bonus_New[10].transform.GetChildCount();i ++)
 			{
 				bonus_New[10].transform.GetChild(i).gameObject.layer		= 10;

@@ -15,64 +15,64 @@ public partial class UIControler : MonoBehaviour
 			// always starts from the same place even if an earlier tween was cut short. Here
 			// GetCoin goes from x=260 to x=760 (both scaled by screen_X_Ratio_Pos), which is 500
 			// units to the right.
-			gameMainPage.transform.FindChild("GetCoin").gameObject.transform.position=new Vector3(260f*screen_X_Ratio_Pos,35f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("GetCoin").gameObject.transform.position.z);
+			gameMainPage.transform.FindChild("GetCoin").position=new Vector3(260f*screen_X_Ratio_Pos,35f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("GetCoin").position.z);
 			posX=760f*screen_X_Ratio_Pos;posY=35f*screen_Y_Ratio_Pos;
-			iTween.MoveTo(gameMainPage.transform.FindChild("GetCoin").gameObject, iTween.Hash("position",new Vector3(posX, posY ,gameMainPage.transform.FindChild("GetCoin").gameObject.transform.position.z), "time", 0.3f*Time.timeScale, "easetype", iTween.EaseType.linear));
+			iTween.MoveTo(gameMainPage.transform.FindChild("GetCoin").gameObject, iTween.Hash("position",new Vector3(posX, posY ,gameMainPage.transform.FindChild("GetCoin").position.z), "time", 0.3f*Time.timeScale, "easetype", iTween.EaseType.linear));
 		}
 		if(gameMainPage.transform.FindChild("MoreGames")!=null)
 		{
-			gameMainPage.transform.FindChild("MoreGames").gameObject.transform.position=new Vector3(-158f*screen_X_Ratio_Pos,474f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("MoreGames").gameObject.transform.position.z);
+			gameMainPage.transform.FindChild("MoreGames").position=new Vector3(-158f*screen_X_Ratio_Pos,474f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("MoreGames").position.z);
 			posX=-158f*screen_X_Ratio_Pos;posY=974f*screen_Y_Ratio_Pos;
 			// wait_time*0f is always zero, so every "delay" in this method adds no wait and all
 			// elements leave together.
-			iTween.MoveTo(gameMainPage.transform.FindChild("MoreGames").gameObject, iTween.Hash("position",new Vector3(posX, posY ,gameMainPage.transform.FindChild("MoreGames").gameObject.transform.position.z), "time", 0.3f*Time.timeScale, "delay", wait_time*0f*Time.timeScale, "easetype", iTween.EaseType.linear));
+			iTween.MoveTo(gameMainPage.transform.FindChild("MoreGames").gameObject, iTween.Hash("position",new Vector3(posX, posY ,gameMainPage.transform.FindChild("MoreGames").position.z), "time", 0.3f*Time.timeScale, "delay", wait_time*0f*Time.timeScale, "easetype", iTween.EaseType.linear));
 		}
 		if(gameMainPage.transform.FindChild("mainPageLogo")!=null)
 		{
-			gameMainPage.transform.FindChild("mainPageLogo").gameObject.transform.position=new Vector3(0,280f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("mainPageLogo").gameObject.transform.position.z);
+			gameMainPage.transform.FindChild("mainPageLogo").position=new Vector3(0,280f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("mainPageLogo").position.z);
 			posY=780f*screen_Y_Ratio_Pos;
-			iTween.MoveTo(gameMainPage.transform.FindChild("mainPageLogo").gameObject, iTween.Hash("position",new Vector3(0f, posY ,gameMainPage.transform.FindChild("mainPageLogo").gameObject.transform.position.z), "time", 0.3f*Time.timeScale, "delay", wait_time*0f*Time.timeScale, "easetype", iTween.EaseType.linear));
+			iTween.MoveTo(gameMainPage.transform.FindChild("mainPageLogo").gameObject, iTween.Hash("position",new Vector3(0f, posY ,gameMainPage.transform.FindChild("mainPageLogo").position.z), "time", 0.3f*Time.timeScale, "delay", wait_time*0f*Time.timeScale, "easetype", iTween.EaseType.linear));
 		}
 		if(gameMainPage.transform.FindChild("mainPageLogoEng")!=null)
 		{
-			gameMainPage.transform.FindChild("mainPageLogoEng").gameObject.transform.position=new Vector3(0,280f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("mainPageLogoEng").gameObject.transform.position.z);
+			gameMainPage.transform.FindChild("mainPageLogoEng").position=new Vector3(0,280f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("mainPageLogoEng").position.z);
 			posY=780f*screen_Y_Ratio_Pos;
-			iTween.MoveTo(gameMainPage.transform.FindChild("mainPageLogoEng").gameObject, iTween.Hash("position",new Vector3(0f, posY ,gameMainPage.transform.FindChild("mainPageLogoEng").gameObject.transform.position.z), "time", 0.3f*Time.timeScale, "delay", wait_time*0f*Time.timeScale, "easetype", iTween.EaseType.linear));
+			iTween.MoveTo(gameMainPage.transform.FindChild("mainPageLogoEng").gameObject, iTween.Hash("position",new Vector3(0f, posY ,gameMainPage.transform.FindChild("mainPageLogoEng").position.z), "time", 0.3f*Time.timeScale, "delay", wait_time*0f*Time.timeScale, "easetype", iTween.EaseType.linear));
 		}
 		// GameCenter, Options, MessageCenter, PlayerAvartar, Start, Club and Achievements are
 		// looked up without a null check, so the main page must always contain them. Only GetCoin,
 		// MoreGames and the two logos may be missing.
-		gameMainPage.transform.FindChild("GameCenter").gameObject.transform.position=new Vector3(-131f*screen_X_Ratio_Pos,-420f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("GameCenter").gameObject.transform.position.z);
+		gameMainPage.transform.FindChild("GameCenter").position=new Vector3(-131f*screen_X_Ratio_Pos,-420f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("GameCenter").position.z);
 		posX=-631f*screen_X_Ratio_Pos;posY=-420f*screen_Y_Ratio_Pos;
 		// The bottom-left buttons move 500 units left in 0.15, half the time the other elements
 		// take.
-		iTween.MoveTo(gameMainPage.transform.FindChild("GameCenter").gameObject, iTween.Hash("position", new Vector3(posX, posY ,gameMainPage.transform.FindChild("GameCenter").gameObject.transform.position.z), "time", 0.15f*Time.timeScale, "delay", wait_time*0f*Time.timeScale, "easetype", iTween.EaseType.linear));
+		iTween.MoveTo(gameMainPage.transform.FindChild("GameCenter").gameObject, iTween.Hash("position", new Vector3(posX, posY ,gameMainPage.transform.FindChild("GameCenter").position.z), "time", 0.15f*Time.timeScale, "delay", wait_time*0f*Time.timeScale, "easetype", iTween.EaseType.linear));
 		
-		gameMainPage.transform.FindChild("Options").gameObject.transform.position=new Vector3(-247f*screen_X_Ratio_Pos,-420f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("Options").gameObject.transform.position.z);
+		gameMainPage.transform.FindChild("Options").position=new Vector3(-247f*screen_X_Ratio_Pos,-420f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("Options").position.z);
 		posX=-747f*screen_X_Ratio_Pos;posY=-420f*screen_Y_Ratio_Pos;
-		iTween.MoveTo(gameMainPage.transform.FindChild("Options").gameObject, iTween.Hash("position", new Vector3(posX, posY ,gameMainPage.transform.FindChild("Options").gameObject.transform.position.z), "time", 0.15f*Time.timeScale, "delay", wait_time*0f*Time.timeScale, "easetype", iTween.EaseType.linear));
+		iTween.MoveTo(gameMainPage.transform.FindChild("Options").gameObject, iTween.Hash("position", new Vector3(posX, posY ,gameMainPage.transform.FindChild("Options").position.z), "time", 0.15f*Time.timeScale, "delay", wait_time*0f*Time.timeScale, "easetype", iTween.EaseType.linear));
 		
-		gameMainPage.transform.FindChild("MessageCenter").gameObject.transform.position=new Vector3(-247f*screen_X_Ratio_Pos,-308f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("MessageCenter").gameObject.transform.position.z);
+		gameMainPage.transform.FindChild("MessageCenter").position=new Vector3(-247f*screen_X_Ratio_Pos,-308f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("MessageCenter").position.z);
 		posX=-747f*screen_X_Ratio_Pos;posY=-308f*screen_Y_Ratio_Pos;
-		iTween.MoveTo(gameMainPage.transform.FindChild("MessageCenter").gameObject, iTween.Hash("position", new Vector3(posX, posY ,gameMainPage.transform.FindChild("MessageCenter").gameObject.transform.position.z), "time", 0.15f*Time.timeScale, "easetype", iTween.EaseType.linear));
+		iTween.MoveTo(gameMainPage.transform.FindChild("MessageCenter").gameObject, iTween.Hash("position", new Vector3(posX, posY ,gameMainPage.transform.FindChild("MessageCenter").position.z), "time", 0.15f*Time.timeScale, "easetype", iTween.EaseType.linear));
 		
 		// Y is divided by ScaleRate both at the start and at the target, so the avatar keeps its
 		// height and only moves sideways.
-		gameMainPage.transform.FindChild("PlayerAvartar").gameObject.transform.position=new Vector3(-99f*screen_X_Ratio_Pos,-199f*screen_Y_Ratio_Pos/ScaleRate,gameMainPage.transform.FindChild("PlayerAvartar").gameObject.transform.position.z);
+		gameMainPage.transform.FindChild("PlayerAvartar").position=new Vector3(-99f*screen_X_Ratio_Pos,-199f*screen_Y_Ratio_Pos/ScaleRate,gameMainPage.transform.FindChild("PlayerAvartar").position.z);
 		posX=-599f*screen_X_Ratio_Pos;posY=-199f*screen_Y_Ratio_Pos/ScaleRate;
-		iTween.MoveTo(gameMainPage.transform.FindChild("PlayerAvartar").gameObject, iTween.Hash("position", new Vector3(posX, posY ,gameMainPage.transform.FindChild("PlayerAvartar").gameObject.transform.position.z), "time", 0.3f*Time.timeScale, "delay", wait_time*0f*Time.timeScale, "easetype", iTween.EaseType.linear));
+		iTween.MoveTo(gameMainPage.transform.FindChild("PlayerAvartar").gameObject, iTween.Hash("position", new Vector3(posX, posY ,gameMainPage.transform.FindChild("PlayerAvartar").position.z), "time", 0.3f*Time.timeScale, "delay", wait_time*0f*Time.timeScale, "easetype", iTween.EaseType.linear));
 		
-		gameMainPage.transform.FindChild("Start").gameObject.transform.position=new Vector3(177f*screen_X_Ratio_Pos,-102f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("Start").gameObject.transform.position.z);
+		gameMainPage.transform.FindChild("Start").position=new Vector3(177f*screen_X_Ratio_Pos,-102f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("Start").position.z);
 		posX=677f*screen_X_Ratio_Pos;posY=-102f*screen_Y_Ratio_Pos;
-		iTween.MoveTo(gameMainPage.transform.FindChild("Start").gameObject, iTween.Hash("position", new Vector3(posX, posY ,gameMainPage.transform.FindChild("Start").gameObject.transform.position.z), "time", 0.3f*Time.timeScale, "delay", wait_time*0f*Time.timeScale, "easetype", iTween.EaseType.linear));
+		iTween.MoveTo(gameMainPage.transform.FindChild("Start").gameObject, iTween.Hash("position", new Vector3(posX, posY ,gameMainPage.transform.FindChild("Start").position.z), "time", 0.3f*Time.timeScale, "delay", wait_time*0f*Time.timeScale, "easetype", iTween.EaseType.linear));
 		
-		gameMainPage.transform.FindChild("Club").gameObject.transform.position=new Vector3(268f*screen_X_Ratio_Pos,-254f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("Club").gameObject.transform.position.z);
+		gameMainPage.transform.FindChild("Club").position=new Vector3(268f*screen_X_Ratio_Pos,-254f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("Club").position.z);
 		posX=768f*screen_X_Ratio_Pos;posY=-254f*screen_Y_Ratio_Pos;
-		iTween.MoveTo(gameMainPage.transform.FindChild("Club").gameObject, iTween.Hash("position", new Vector3(posX, posY ,gameMainPage.transform.FindChild("Club").gameObject.transform.position.z), "time", 0.3f*Time.timeScale, "delay", wait_time*0f*Time.timeScale, "easetype", iTween.EaseType.linear));
+		iTween.MoveTo(gameMainPage.transform.FindChild("Club").gameObject, iTween.Hash("position", new Vector3(posX, posY ,gameMainPage.transform.FindChild("Club").position.z), "time", 0.3f*Time.timeScale, "delay", wait_time*0f*Time.timeScale, "easetype", iTween.EaseType.linear));
 		
-		gameMainPage.transform.FindChild("Achievements").gameObject.transform.position=new Vector3(258f*screen_X_Ratio_Pos,-387f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("Achievements").gameObject.transform.position.z);
+		gameMainPage.transform.FindChild("Achievements").position=new Vector3(258f*screen_X_Ratio_Pos,-387f*screen_Y_Ratio_Pos,gameMainPage.transform.FindChild("Achievements").position.z);
 		posX=758f*screen_X_Ratio_Pos;posY=-387f*screen_Y_Ratio_Pos;
-		iTween.MoveTo(gameMainPage.transform.FindChild("Achievements").gameObject, iTween.Hash("position", new Vector3(posX, posY ,gameMainPage.transform.FindChild("Achievements").gameObject.transform.position.z), "time", 0.3f*Time.timeScale, "delay", wait_time*0f*Time.timeScale, "easetype", iTween.EaseType.linear));
+		iTween.MoveTo(gameMainPage.transform.FindChild("Achievements").gameObject, iTween.Hash("position", new Vector3(posX, posY ,gameMainPage.transform.FindChild("Achievements").position.z), "time", 0.3f*Time.timeScale, "delay", wait_time*0f*Time.timeScale, "easetype", iTween.EaseType.linear));
 	}
 	
 	private IEnumerator ShowClubPage()
@@ -106,7 +106,7 @@ public partial class UIControler : MonoBehaviour
 			HideMainPage();
 			Game.gameState = eGameState.GameState_ShowOptionsPage;
 			posX=-48f*screen_X_Ratio_Pos;posY=-357f*screen_Y_Ratio_Pos;
-			gameOptionsPage.transform.FindChild("JianTou").transform.localPosition =new Vector3(posX,posY,-6f);
+			gameOptionsPage.transform.FindChild("JianTou").localPosition =new Vector3(posX,posY,-6f);
 			StartCoroutine(ShowOptionsPage());
 		}
 	}
@@ -142,7 +142,7 @@ public partial class UIControler : MonoBehaviour
 			
 			Game.gameState = eGameState.GameState_ShowAchievementsPage;
 			posX=-20f*screen_X_Ratio_Pos;posY=-357f*screen_Y_Ratio_Pos;
-			gameChengJiuAndChengJiPage.transform.FindChild("JianTou").transform.localPosition =new Vector3(posX,posY,-6f);
+			gameChengJiuAndChengJiPage.transform.FindChild("JianTou").localPosition =new Vector3(posX,posY,-6f);
 			
 			// The whole page is switched on, then GameChengJiuPage is hidden, so the page opens on
 			// GameChengJiPage.

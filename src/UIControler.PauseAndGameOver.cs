@@ -113,13 +113,13 @@ public partial class UIControler : MonoBehaviour
             }
             //文本给上变化
 
-            UIButton currentScoress = rebornPage.transform.FindChild("TotalCoins_current").GetComponent<UIButton>() as UIButton;
+            UIButton currentScoress = rebornPage.transform.FindChild("TotalCoins_current").GetComponent<UIButton>();
             currentScoress.Text = Game.gameDataManager.lastPlayCoinsNum.ToString();
 
-            UIButton scoress = rebornPage.transform.FindChild("TotalCoins").GetComponent<UIButton>() as UIButton;
+            UIButton scoress = rebornPage.transform.FindChild("TotalCoins").GetComponent<UIButton>();
             scoress.Text = Game.gameDataManager.gameData.scatteredData.currentTotalCoins.ToString();
 
-            UIButton NeedCoinss = rebornPage.transform.FindChild("TotalCoins_Reborn").GetComponent<UIButton>() as UIButton;
+            UIButton NeedCoinss = rebornPage.transform.FindChild("TotalCoins_Reborn").GetComponent<UIButton>();
             // Shows the coin price of a revive as returned by Get_RebornCost.
             NeedCoinss.Text = Game.gameDataManager.Get_RebornCost().ToString();
 
@@ -319,7 +319,7 @@ public partial class UIControler : MonoBehaviour
     private void SetAchievementData()
     {
         Transform GameStatus = gameChengJiuAndChengJiPage.transform.FindChild("GameChengJiPage");
-        SpriteText toppestScore = (GameStatus.FindChild("ToppestScore").GetComponent("SpriteText") as SpriteText) as SpriteText;
+        SpriteText toppestScore = (GameStatus.FindChild("ToppestScore").GetComponent("SpriteText") as SpriteText);
         toppestScore.Text = InsertComma(Game.gameDataManager.gameData.singleClimbData.highestScore);
         SpriteText highestFloor = (GameStatus.FindChild("HighestFloor").GetComponent("SpriteText") as SpriteText);
         highestFloor.Text = Game.gameDataManager.gameData.singleClimbData.highestFloor.ToString();
@@ -391,7 +391,7 @@ public partial class UIControler : MonoBehaviour
         floorStep = Game.gameDataManager.lastPlayFloorsNum / 1;
         scoreStep = Game.gameDataManager.lastPlayScore / 2;
 
-        UpdateYouBeat(gameOverPage.transform.FindChild("YouBeat1").GetComponent<SpriteText>() as SpriteText);
+        UpdateYouBeat(gameOverPage.transform.FindChild("YouBeat1").GetComponent<SpriteText>());
     }
     private void UpdateYouBeat(SpriteText txt)
     {
@@ -462,7 +462,7 @@ public partial class UIControler : MonoBehaviour
         Game.audioManager.PlayButtonPressedMusic();
         blackPage.gameObject.SetActiveRecursively(false);
         posY = -680 * screen_Y_Ratio_Pos;
-        iTween.MoveTo(warningWindow.gameObject, iTween.Hash(
+        iTween.MoveTo(warningWindow, iTween.Hash(
             "position", new Vector3(0, posY, -9300f), 
             "time", 0.1f * Time.timeScale,
             "easetype", iTween.EaseType.linear, 
@@ -507,7 +507,7 @@ public partial class UIControler : MonoBehaviour
     {
         Game.audioManager.PlayButtonPressedMusic();
         posY = -680 * screen_Y_Ratio_Pos;
-        iTween.MoveTo(warningWindow.gameObject, iTween.Hash(
+        iTween.MoveTo(warningWindow, iTween.Hash(
             "position", new Vector3(0, posY, -9300f),
             "time", 0.12f * Time.timeScale,
             "easetype", iTween.EaseType.linear));
@@ -727,11 +727,11 @@ public partial class UIControler : MonoBehaviour
     /// </summary>
     private void MoveWarningWindowComplete()
     {
-        Transform yes = warningWindow.gameObject.transform.FindChild("yes") as Transform;
+        Transform yes = warningWindow.transform.FindChild("yes");
         yes.collider.enabled = false;
         yes.collider.enabled = true;
 
-        Transform no = warningWindow.gameObject.transform.FindChild("no") as Transform;
+        Transform no = warningWindow.transform.FindChild("no");
         no.collider.enabled = false;
         no.collider.enabled = true;
     }

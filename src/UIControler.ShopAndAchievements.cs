@@ -360,7 +360,7 @@ public partial class UIControler : MonoBehaviour
             // achieveNameAndCallbackFuncList, which InitialGameChengJiuPage does. It must have run
             // first.
             UIListItemContainer item = (UIListItemContainer)gameChengJiuPage.GetItem(i);
-            UIButton icon = (UIButton)item.transform.FindChild("Icon").GetComponent<UIButton>();
+            UIButton icon = item.transform.FindChild("Icon").GetComponent<UIButton>();
             icon.SetUVs(new Rect(0f, 0f, 1f, 1f));
             Texture2D iconTex;
             if(Game.gameDataManager.gameData.chengJiuStatusData.chengJiuStatusList[i] == false)
@@ -374,7 +374,7 @@ public partial class UIControler : MonoBehaviour
                 // sum of earned points. Earned points 5 and 10 give 16, shown as "15x".
                 currentRongYuDianShu += ConstantData.achieveNameAndCallbackFuncList[i].point;
             }
-            icon.gameObject.renderer.material.mainTexture = iconTex;
+            icon.renderer.material.mainTexture = iconTex;
             if(Game.gameDataManager.gameData.chengJiuStatusData.chengJiuStatusList[i] == false)
             {
                 ((SpriteText)item.transform.FindChild("Name").GetComponent("SpriteText")).Text = "[#a0a0a0ff]" + ConstantData.achieveNameAndCallbackFuncList[i].achieveName[(int)Game.systemLanguage];
@@ -400,7 +400,7 @@ public partial class UIControler : MonoBehaviour
         for(int i=0; i < ConstantData.achieveNameAndCallbackFuncList.Count; i++)
         {
             UIListItemContainer item = (UIListItemContainer)gameChengJiuPage.CreateItem(chengJiuItemPrefab.gameObject);
-            UIButton icon = (UIButton)item.transform.FindChild("Icon").GetComponent<UIButton>();
+            UIButton icon = item.transform.FindChild("Icon").GetComponent<UIButton>();
             icon.SetUVs(new Rect(0f, 0f, 1f, 1f));
             Texture2D iconTex;
             if(Game.gameDataManager.gameData.chengJiuStatusData.chengJiuStatusList[i] == false)
@@ -412,7 +412,7 @@ public partial class UIControler : MonoBehaviour
                 iconTex = Resources.Load("GUITextures/jiangbeiyes") as Texture2D;
                 currentRongYuDianShu += ConstantData.achieveNameAndCallbackFuncList[i].point;
             }
-            icon.gameObject.renderer.material.mainTexture = iconTex;
+            icon.renderer.material.mainTexture = iconTex;
             // The trophy icon is display only and does not react to presses.
             icon.controlIsEnabled = false;
             item.gameObject.name = ConstantData.achieveNameAndCallbackFuncList[i].achieveName[(int)Game.systemLanguage];
@@ -480,7 +480,7 @@ public partial class UIControler : MonoBehaviour
         posY = -161f * screen_Y_Ratio_Pos;
         // The arrow starts at -161 and moves 322 scaled units per whole segment. With diff 0.5 the
         // offset is 161, so the arrow sits at 0.
-        tiShiRulerAndJianTou.transform.FindChild("JianTou").transform.localPosition = new Vector3(posX,posY,0f) + new Vector3(0f, 322f * screen_Y_Ratio_Pos * diff, 0f);
+        tiShiRulerAndJianTou.transform.FindChild("JianTou").localPosition = new Vector3(posX,posY,0f) + new Vector3(0f, 322f * screen_Y_Ratio_Pos * diff, 0f);
         // Exact equality: the reward only fires on the update where the floor count equals the
         // target.
         if (Game.gameDataManager.lastPlayFloorsNum == taskData.famousBuildingData.currentTarget)
@@ -561,10 +561,10 @@ public partial class UIControler : MonoBehaviour
 	{
         posX = -463f * screen_X_Ratio_Pos;
         posY = 443.7f * screen_Y_Ratio_Pos;
-        tiShiRulerAndJianTou.transform.FindChild("ChaoYue").transform.position = new Vector3(posX, posY, -9003f);
+        tiShiRulerAndJianTou.transform.FindChild("ChaoYue").position = new Vector3(posX, posY, -9003f);
         posX = 336f * screen_X_Ratio_Pos;
         posY = 415.6f * screen_Y_Ratio_Pos;
-        tiShiRulerAndJianTou.transform.FindChild("Building").transform.position = new Vector3(posX, posY, -9003f);
+        tiShiRulerAndJianTou.transform.FindChild("Building").position = new Vector3(posX, posY, -9003f);
 
         iTween.ScaleTo(tiShiRulerAndJianTou.transform.FindChild("BackGround").gameObject, iTween.Hash("scale", new Vector3(1f, 0f, 1f), "time", .2f, "easetype", iTween.EaseType.easeInOutExpo));
 	}

@@ -37,7 +37,7 @@ public partial class UIControler : MonoBehaviour
 		
 		SpriteText upgradeText = (SpriteText)daJinBiItemView.FindChild("UpgradeText").GetComponent("SpriteText");
 		SpriteText currentLevelText = (SpriteText)daJinBiItemView.FindChild("Text").GetComponent("SpriteText");
-		Language_StyleAttach styleAttach = (Language_StyleAttach)currentLevelText.GetComponent<Language_StyleAttach>();
+		Language_StyleAttach styleAttach = currentLevelText.GetComponent<Language_StyleAttach>();
 		if(Game.gameDataManager.gameData.daoJuItemLevel.daJinBiLevel == 0){
 			upgradeText.Text = ConstantData.languageList[19].text[(int)Game.systemLanguage];
 			currentLevelText.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[22].text[(int)Game.systemLanguage];
@@ -77,7 +77,7 @@ public partial class UIControler : MonoBehaviour
 		
 		SpriteText upgradeText = (SpriteText)ciTieItemView.FindChild("UpgradeText").GetComponent("SpriteText");
 		SpriteText currentLevelText = (SpriteText)ciTieItemView.FindChild("Text").GetComponent("SpriteText");
-		Language_StyleAttach styleAttach = (Language_StyleAttach)currentLevelText.GetComponent<Language_StyleAttach>();
+		Language_StyleAttach styleAttach = currentLevelText.GetComponent<Language_StyleAttach>();
 		if(Game.gameDataManager.gameData.daoJuItemLevel.ciTieLevel == 0){
 			upgradeText.Text = ConstantData.languageList[19].text[(int)Game.systemLanguage];
 			currentLevelText.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[28].text[(int)Game.systemLanguage];
@@ -96,7 +96,7 @@ public partial class UIControler : MonoBehaviour
 		// Owning any hat level also changes the upgrade label on the TouKuiDingZhi item.
 		if(Game.gameDataManager.gameData.daoJuItemLevel.maoZiLevel > 0){
 			Transform tksdItemView = gameClubPage.transform.FindChild("GameClubScrollList/Mover/TouKuiDingZhiItem");
-			SpriteText tksdUpgradeText = (SpriteText)tksdItemView.transform.FindChild("UpgradeText").GetComponent("SpriteText");
+			SpriteText tksdUpgradeText = (SpriteText)tksdItemView.FindChild("UpgradeText").GetComponent("SpriteText");
 			tksdUpgradeText.Text = ConstantData.languageList[21].text[(int)Game.systemLanguage];
 		}
 		if(Game.gameDataManager.gameData.daoJuItemLevel.maoZiLevel >= 1){
@@ -121,7 +121,7 @@ public partial class UIControler : MonoBehaviour
 		
 		SpriteText upgradeText = (SpriteText)maoZiItemView.FindChild("UpgradeText").GetComponent("SpriteText");
 		SpriteText currentLevelText = (SpriteText)maoZiItemView.FindChild("Text").GetComponent("SpriteText");
-		Language_StyleAttach styleAttach = (Language_StyleAttach)currentLevelText.GetComponent<Language_StyleAttach>();
+		Language_StyleAttach styleAttach = currentLevelText.GetComponent<Language_StyleAttach>();
 		if(Game.gameDataManager.gameData.daoJuItemLevel.maoZiLevel == 0){
 			upgradeText.Text = ConstantData.languageList[19].text[(int)Game.systemLanguage];
 			currentLevelText.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[24].text[(int)Game.systemLanguage];
@@ -159,7 +159,7 @@ public partial class UIControler : MonoBehaviour
 		
 		SpriteText upgradeText = (SpriteText)hjbbItemView.FindChild("UpgradeText").GetComponent("SpriteText");
 		SpriteText currentLevelText = (SpriteText)hjbbItemView.FindChild("Text").GetComponent("SpriteText");
-		Language_StyleAttach styleAttach = (Language_StyleAttach)currentLevelText.GetComponent<Language_StyleAttach>();
+		Language_StyleAttach styleAttach = currentLevelText.GetComponent<Language_StyleAttach>();
 		if(Game.gameDataManager.gameData.daoJuItemLevel.huoJianBeiBaoLevel == 0){
 			upgradeText.Text = ConstantData.languageList[19].text[(int)Game.systemLanguage];
 			currentLevelText.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[30].text[(int)Game.systemLanguage];
@@ -313,23 +313,23 @@ public partial class UIControler : MonoBehaviour
 					// active state they already had.
 					if(gotJZXD && !gotPBQY){
 						jieZuXianDengBtn.gameObject.SetActiveRecursively(true);
-						FlashController jzxdBtnFlashController = (FlashController)jieZuXianDengBtn.GetComponent<FlashController>();
+						FlashController jzxdBtnFlashController = jieZuXianDengBtn.GetComponent<FlashController>();
 						jzxdBtnFlashController.ResetFlash();
 						
 						pingBuQingYunBtn.gameObject.SetActiveRecursively(false);
 					}else if(!gotJZXD && gotPBQY){
 						pingBuQingYunBtn.gameObject.SetActiveRecursively(true);
-						FlashController pbqyBtnFlashController = (FlashController)pingBuQingYunBtn.GetComponent<FlashController>();
+						FlashController pbqyBtnFlashController = pingBuQingYunBtn.GetComponent<FlashController>();
 						pbqyBtnFlashController.ResetFlash();
 						
 						jieZuXianDengBtn.gameObject.SetActiveRecursively(false);
 					}else if(gotJZXD && gotPBQY){
 						jieZuXianDengBtn.gameObject.SetActiveRecursively(true);
-						FlashController jzxdBtnFlashController = (FlashController)jieZuXianDengBtn.GetComponent<FlashController>();
+						FlashController jzxdBtnFlashController = jieZuXianDengBtn.GetComponent<FlashController>();
 						jzxdBtnFlashController.ResetFlash();
 						
 						pingBuQingYunBtn.gameObject.SetActiveRecursively(true);
-						FlashController pbqyBtnFlashController = (FlashController)pingBuQingYunBtn.GetComponent<FlashController>();
+						FlashController pbqyBtnFlashController = pingBuQingYunBtn.GetComponent<FlashController>();
 						pbqyBtnFlashController.ResetFlash();
 					}
 					
@@ -363,7 +363,7 @@ public partial class UIControler : MonoBehaviour
 			if(scoreN >= Game.gameDataManager.lastPlayScore){
 				// The increment can overshoot the target, so the exact final value is written to
 				// avoid showing a rounded or overshot number.
-				scoreText.Text = InsertComma((int)Game.gameDataManager.lastPlayScore);
+				scoreText.Text = InsertComma(Game.gameDataManager.lastPlayScore);
 			}
 		}else if(floorN < Game.gameDataManager.lastPlayFloorsNum){
 			SpriteText scoreText = (SpriteText)gameOverPage.transform.FindChild("Floors2").GetComponent("SpriteText");
@@ -428,7 +428,7 @@ public partial class UIControler : MonoBehaviour
 				louCengTiShiTime = 0;
 				SpriteText louCengTiShiLouCengNumText = (SpriteText)louCengTiShi.transform.FindChild("LouCengNum").GetComponent("SpriteText");
 				louCengTiShiLouCengNumText.Text = Game.gameDataManager.lastPlayFloorsNum.ToString();
-				((SpriteRoot)(UIButton)louCengTiShi.transform.FindChild("HeadIcon").GetComponent("UIButton")).SetUVs(new Rect(0, 0, 1.0f, 1.0f));
+				((UIButton)louCengTiShi.transform.FindChild("HeadIcon").GetComponent("UIButton")).SetUVs(new Rect(0, 0, 1.0f, 1.0f));
 				
 				posX = -200f * screen_X_Ratio_Pos;
 				posY = -260 * screen_Y_Ratio_Pos;
@@ -537,7 +537,7 @@ public partial class UIControler : MonoBehaviour
 		Game.audioManager.PlayButtonPressedMusic();
 		if(Game.gameState == eGameState.GameState_ShowClubPage){
 			
-			base.StartCoroutine(HideClubPage());
+			StartCoroutine(HideClubPage());
 			
 			Game.gameState = eGameState.GameState_ShowMainPage;
 		}else if(Game.gameState == eGameState.GameState_ShowOptionsPage){

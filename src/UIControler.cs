@@ -133,7 +133,7 @@ public partial class UIControler : MonoBehaviour
 			
 			foreach(GameObject obj in fixedXYRateObj)
 			{
-				UIButton uibt_obj = (UIButton)obj.transform.GetComponent<UIButton>();
+				UIButton uibt_obj = obj.GetComponent<UIButton>();
 				// Buttons get their own width reduced instead of their transform scale.
 				if(uibt_obj!=null)
 				{
@@ -146,7 +146,7 @@ public partial class UIControler : MonoBehaviour
 			}
 			foreach(GameObject obj in noMoveObj)
 			{
-				UIButton uibt_obj = (UIButton)obj.transform.GetComponent<UIButton>();
+				UIButton uibt_obj = obj.GetComponent<UIButton>();
 				if(uibt_obj != null)
 				{
 					uibt_obj.width = uibt_obj.width/(quanPingX/width);
@@ -190,7 +190,7 @@ public partial class UIControler : MonoBehaviour
 			{
 				obj.transform.localScale = new Vector3(obj.transform.localScale.x*(quanPingX/width),obj.transform.localScale.y,obj.transform.localScale.z);
 
-				SpriteText[] spriteTextSt = obj.transform.GetComponentsInChildren<SpriteText>();
+				SpriteText[] spriteTextSt = obj.GetComponentsInChildren<SpriteText>();
 				
 				foreach(SpriteText spriteText in spriteTextSt)
 				{
@@ -376,22 +376,22 @@ public partial class UIControler : MonoBehaviour
 	{
 		messageCenterWindow.SetActiveRecursively(true);
 		messageCenterWindow.transform.position = new Vector3(0,0,-9500);//移到中心
-		UIBtnWWW uibtnWWW = (UIBtnWWW)messageCenterWindow.transform.FindChild("HttpBtn").GetComponent<UIBtnWWW>();
+		UIBtnWWW uibtnWWW = messageCenterWindow.transform.FindChild("HttpBtn").GetComponent<UIBtnWWW>();
 		uibtnWWW.URL = link;
-		SpriteText txt = (SpriteText)messageCenterWindow.transform.FindChild("Text").GetComponent<SpriteText>();
+		SpriteText txt = messageCenterWindow.transform.FindChild("Text").GetComponent<SpriteText>();
 		// Null title, text or link show as empty labels. The link is handed to the button's URL
 		// unchanged.
 		txt.Text = (text!=null)?text:String.Empty;
-		SpriteText targetTitle = (SpriteText)messageCenterWindow.transform.FindChild("Title").GetComponent<SpriteText>();
+		SpriteText targetTitle = messageCenterWindow.transform.FindChild("Title").GetComponent<SpriteText>();
 		targetTitle.Text = (title!=null)?title:String.Empty;
-		SpriteText httpText = (SpriteText)messageCenterWindow.transform.FindChild("HttpText").GetComponent<SpriteText>();
+		SpriteText httpText = messageCenterWindow.transform.FindChild("HttpText").GetComponent<SpriteText>();
 		httpText.Text = (link!=null)?link:String.Empty;
 		
 		
 	}
 	private void Tutorial_Init()
 	{
-		UIStateToggleBtn Tutorial_bt = (UIStateToggleBtn)gameOptionsPage.transform.FindChild("OptionsPage/tutor_bt").GetComponent<UIStateToggleBtn>();
+		UIStateToggleBtn Tutorial_bt = gameOptionsPage.transform.FindChild("OptionsPage/tutor_bt").GetComponent<UIStateToggleBtn>();
 		
 		if(!Game.gameDataManager.gameData.settingsData.showTutorial)
 		{
@@ -405,7 +405,7 @@ public partial class UIControler : MonoBehaviour
 	private void Tutorial_Pressed()
 	{
 		
-		UIStateToggleBtn Tutorial_bt = (UIStateToggleBtn)gameOptionsPage.transform.FindChild("OptionsPage/tutor_bt").GetComponent<UIStateToggleBtn>();
+		UIStateToggleBtn Tutorial_bt = gameOptionsPage.transform.FindChild("OptionsPage/tutor_bt").GetComponent<UIStateToggleBtn>();
 		// Toggle state 1 means the tutorial is shown. The button and the setting are flipped
 		// together and saved at once, so the stored value matches the button.
 		if(Tutorial_bt.ToggleState() == 1)

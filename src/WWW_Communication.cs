@@ -182,7 +182,7 @@ public class WWW_Communication : MonoBehaviour {
 		
 		if(!Game.gameDataManager.gameData.wwwData.hasGotMainPageMoney && tmp_type == 1){
 			Game.uiController.SetMainPageMoneyVisible (true);
-			Game.gameDataManager.gameData.wwwData.mainPageMoney = System.Convert.ToInt32(tmp_wwwRecord.bonusCoins_Num);
+			Game.gameDataManager.gameData.wwwData.mainPageMoney = tmp_wwwRecord.bonusCoins_Num;
 			UIButton coinsBtn = Game.uiController.gameMainPage.transform.FindChild("GetCoin/TotalCoins").GetComponent<UIButton>();
         	coinsBtn.Text = tmp_wwwRecord.bonusCoins_Num.ToString();
 		}else{

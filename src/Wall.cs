@@ -33,7 +33,7 @@ public class Wall : MonoBehaviour
 		{
             // DaXingXing walls are moved far off-screen instead of being recursively deactivated,
             // so their children keep their active state and their animation is not reset.
-            gameObject.transform.position   = new Vector3(0, 1000000, -100);
+            transform.position   = new Vector3(0, 1000000, -100);
 		}
 		else
 		{

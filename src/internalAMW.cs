@@ -106,11 +106,11 @@ public static class internalAMW
     public static void ShowChartboost()
     {
         // Same old-device exclusion as Show.
-        if (UnityEngine.iPhone.generation == iPhoneGeneration.iPodTouch1Gen ||
-            UnityEngine.iPhone.generation == iPhoneGeneration.iPodTouch2Gen ||
-            UnityEngine.iPhone.generation == iPhoneGeneration.iPodTouch3Gen ||
-            UnityEngine.iPhone.generation == iPhoneGeneration.iPodTouch4Gen ||
-            UnityEngine.iPhone.generation == iPhoneGeneration.iPad1Gen) 
+        if (iPhone.generation == iPhoneGeneration.iPodTouch1Gen ||
+            iPhone.generation == iPhoneGeneration.iPodTouch2Gen ||
+            iPhone.generation == iPhoneGeneration.iPodTouch3Gen ||
+            iPhone.generation == iPhoneGeneration.iPodTouch4Gen ||
+            iPhone.generation == iPhoneGeneration.iPad1Gen) 
         {
             return;
         }
@@ -124,11 +124,11 @@ public static class internalAMW
     public static void ShowFlurryAd()
     {
         // Same old-device exclusion as Show.
-        if (UnityEngine.iPhone.generation == iPhoneGeneration.iPodTouch1Gen ||
-            UnityEngine.iPhone.generation == iPhoneGeneration.iPodTouch2Gen ||
-            UnityEngine.iPhone.generation == iPhoneGeneration.iPodTouch3Gen ||
-            UnityEngine.iPhone.generation == iPhoneGeneration.iPodTouch4Gen ||
-            UnityEngine.iPhone.generation == iPhoneGeneration.iPad1Gen) 
+        if (iPhone.generation == iPhoneGeneration.iPodTouch1Gen ||
+            iPhone.generation == iPhoneGeneration.iPodTouch2Gen ||
+            iPhone.generation == iPhoneGeneration.iPodTouch3Gen ||
+            iPhone.generation == iPhoneGeneration.iPodTouch4Gen ||
+            iPhone.generation == iPhoneGeneration.iPad1Gen) 
         {
             return;
         }

@@ -6,7 +6,7 @@ public class newCitiePos : MonoBehaviour {
 		if(Game.player != null){
 			Vector3 playerPos = Game.player.transform.FindChild("Bip01").position;
 			float tmp_z = (int)playerPos.z;
-			transform.gameObject.transform.position = new Vector3(playerPos.x,playerPos.y,tmp_z);
+			transform.position = new Vector3(playerPos.x,playerPos.y,tmp_z);
 		}
 	}
 }
