@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Lives on any GameObject of the game scene (e.g. the Game root); Game.daoJumManager points at it.
+/// Lives on any GameObject of the game scene (e.g. the Game root); Game.daoJuManager points at it.
 /// Looks nothing up. Runs the hat (HatController): PutOnHat starts it for ConstantData.hatLastTime of
 /// the bought hat level; while it is on, accumulatedTime grows with play time (UIControler.UpdateHatBar
 /// shows it) and hits only count in collideCount; at keepTime the hat is lost.

@@ -18,7 +18,7 @@ public class Game : MonoBehaviour
 	public static InfiniteWallManager infiniteWallManager;
 	public static AudioManager audioManager;
 	public static GameDataManager gameDataManager;
-	public static DaoJuManager daoJumManager;
+	public static DaoJuManager daoJuManager;
 	public static FlurryAd flurryAd;
 	public static UIControler uiController;
 	public static eGameState gameState = eGameState.GameState_ShowMainPage;
@@ -44,7 +44,7 @@ public class Game : MonoBehaviour
 		player = GameObject.Find("Player");
 		playerController = player.GetComponent<PlayerController>();
 		uiController = GameObject.Find("GUI").GetComponent<UIControler>();
-		daoJumManager = gameObject.AddComponent<DaoJuManager>();
+		daoJuManager = gameObject.AddComponent<DaoJuManager>();
 		infiniteWallManager = gameObject.AddComponent<InfiniteWallManager>();
 	}
 

@@ -80,12 +80,12 @@ public class LoadGameLevel : MonoBehaviour {
 			//原有按钮,收缩比列是X:Y/1.1875 
 			foreach(GameObject tempbutton in GameObject.FindGameObjectsWithTag("FixedXYRate"))
 			{
-				UIButton xx = tempbutton.GetComponent<UIButton>();
-				if(xx!=null)
+				UIButton button = tempbutton.GetComponent<UIButton>();
+				if(button!=null)
 				{
 					// Buttons shrink through their own width; other tagged objects shrink through
 					// scale.
-					xx.width = xx.width/((width/screenWidth));
+					button.width = button.width/((width/screenWidth));
 				}
 				else
 				{

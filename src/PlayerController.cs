@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Lives on the player GameObject (Game.player: the root object tagged "Player", with the child "Bip01"
 /// that newCitiePos follows). Looks nothing up; uses Game.gameState, Game.gameDataManager,
-/// Game.infiniteWallManager, Game.daoJumManager, Game.audioManager and Game.uiController.
+/// Game.infiniteWallManager, Game.daoJuManager, Game.audioManager and Game.uiController.
 /// One floor is floorHeight units of height above startPos (the player's position when it wakes).
 /// A move runs for its frontCancelTimeSeg, then the next queued command may start; with none queued the
 /// player stops after backCancelTimeSeg more.
@@ -113,9 +113,9 @@ public class PlayerController : MonoBehaviour
 		{
 			return;
 		}
-		if (Game.daoJumManager.GetHatController.getHat)
+		if (Game.daoJuManager.GetHatController.getHat)
 		{
-			Game.daoJumManager.GetHatController.collideCount++;
+			Game.daoJuManager.GetHatController.collideCount++;
 			return;
 		}
 		falling = true;
@@ -157,7 +157,7 @@ public class PlayerController : MonoBehaviour
 	{
 		if (other.tag == "Hat" && !falling)
 		{
-			Game.daoJumManager.PutOnHat();
+			Game.daoJuManager.PutOnHat();
 			other.gameObject.active = false;
 		}
 	}

@@ -89,16 +89,16 @@ public class TapjoyControl : MonoBehaviour {
 		TapjoyPlugin.ShowDefaultEarnedCurrencyAlert();
 	}
 	
-	public void AddMoney(string x){
+	public void AddMoney(string amount){
 		print("Tapjoy earn money");
-		int totalAdd =  System.Convert.ToInt32(x);
+		int totalAdd =  System.Convert.ToInt32(amount);
 		Game.gameDataManager.AddMoney(totalAdd);
 		TapjoyPlugin.SpendTapPoints(totalAdd);
 	}
 
-	public void AddMoney_Limei(string x){
+	public void AddMoney_Limei(string amount){
 			print("Limei earn money");
-			int totalAdd =  System.Convert.ToInt32(x);
+			int totalAdd =  System.Convert.ToInt32(amount);
 			Game.gameDataManager.AddMoney(totalAdd);
 	}
 }

@@ -188,15 +188,15 @@ public partial class UIControler : MonoBehaviour
 		// shows the task's floor count.
 		taskBg.SetActiveRecursively(false);
 		
-		SpriteText jinBiShu_text        = taskPage.transform.FindChild("FenShuText").GetComponent<SpriteText>();
-		jinBiShu_text.gameObject.active = true;
+		SpriteText fenShu_text          = taskPage.transform.FindChild("FenShuText").GetComponent<SpriteText>();
+		fenShu_text.gameObject.active = true;
 			
 		title_text.Text                = ConstantData.languageList[15].text[(int)Game.systemLanguage];
 		
 		// Task text is indexed by language first and then by currentTaskIndex, so each language
 		// table needs as many tasks as the index can reach.
 		string shuLiang                = ConstantData.taskData[(int)Game.systemLanguage].taskList[taskData.currentTaskIndex].floor.ToString();
-		jinBiShu_text.Text             =  shuLiang;
+		fenShu_text.Text               =  shuLiang;
 		
 		string shuoMingText            = ConstantData.taskData[(int)Game.systemLanguage].taskList[taskData.currentTaskIndex].name;
 		SpriteText TaskNameText        = taskPage.transform.FindChild("TaskName").GetComponent<SpriteText>();
@@ -215,19 +215,19 @@ public partial class UIControler : MonoBehaviour
 		blackPage.gameObject.SetActiveRecursively(true);
 	}
 	
-	public void 	SetFlash(bool isFlash,GameObject x)
+	public void 	SetFlash(bool isFlash,GameObject obj)
 	{
 		if(isFlash)
 		{
-			// Both branches reset to mid grey with alpha 1; only the true branch also registers x
+			// Both branches reset to mid grey with alpha 1; only the true branch also registers obj
 			// as flashObj and starts a 1.6 s cycle.
-			x.renderer.material.color	= new Color(0.5f,0.5f,0.5f,1);
-			flashObj 					= x;
+			obj.renderer.material.color	= new Color(0.5f,0.5f,0.5f,1);
+			flashObj 					= obj;
 			flashTime 					= 1.6f;
 		}
 		else
 		{
-			x.renderer.material.color	= new Color(0.5f,0.5f,0.5f,1);
+			obj.renderer.material.color	= new Color(0.5f,0.5f,0.5f,1);
 		}
 	}
 	/// <summary>
@@ -393,13 +393,13 @@ public partial class UIControler : MonoBehaviour
 	{
 		// accumulatedTime > 0 means a hat effect is running; bar.Value falls from 1 to 0 as
 		// accumulatedTime approaches keepTime. Example: 3 of 10 s gives 0.7.
-		if(Game.daoJumManager.GetHatController.accumulatedTime > 0)
+		if(Game.daoJuManager.GetHatController.accumulatedTime > 0)
 		{
 			gameHatBarPage.SetActiveRecursively(true);
 			
 			UIProgressBar bar 							= gameHatBarPage.transform.FindChild("ProgressBar").GetComponent<UIProgressBar>();
 			// If keepTime is 0 this is a float division, giving Infinity or NaN, not an exception.
-			float per									= Game.daoJumManager.GetHatController.accumulatedTime/Game.daoJumManager.GetHatController.keepTime;
+			float per									= Game.daoJuManager.GetHatController.accumulatedTime/Game.daoJuManager.GetHatController.keepTime;
 			bar.Value 									= 1-per;
 		}
 		else

@@ -249,14 +249,14 @@ public partial class UIControler : MonoBehaviour
 				txt_hats[i].Text=ConstantData.languageList[36].text[(int)Game.systemLanguage];
 				// Each hat's price child is found by index, as "c0", "c1" and so on, under
 				// hats/Mover.
-				Transform GetCoin=hatPage.transform.FindChild("hats/Mover/c"+i+"/TotalCoins");
-				if(GetCoin != null)
+				Transform priceLabel=hatPage.transform.FindChild("hats/Mover/c"+i+"/TotalCoins");
+				if(priceLabel != null)
 				{
 					// Price labels go to layer 8 for unowned hats and layer 10 for owned or worn
 					// ones. CalculateStoreNumSub skips labels on layer 10.
-					GetCoin.gameObject.layer=8;
-					GetCoin.GetChild(0).gameObject.layer=8;
-					UIButton uiButton=GetCoin.GetComponent("UIButton") as UIButton;
+					priceLabel.gameObject.layer=8;
+					priceLabel.GetChild(0).gameObject.layer=8;
+					UIButton uiButton=priceLabel.GetComponent("UIButton") as UIButton;
 					if(uiButton!=null)
 					{
 						uiButton.Text=ConstantData.hatDingZhiNeedCoins[i-1].ToString();
@@ -267,22 +267,22 @@ public partial class UIControler : MonoBehaviour
 			if(Game.gameDataManager.gameData.touKuiStatus.hatStatus[i] == 1)
 			{
 				txt_hats[i].Text=ConstantData.languageList[77].text[(int)Game.systemLanguage];
-				Transform GetCoin=hatPage.transform.FindChild("hats/Mover/c"+i+"/TotalCoins");
-				if(GetCoin != null)
+				Transform priceLabel=hatPage.transform.FindChild("hats/Mover/c"+i+"/TotalCoins");
+				if(priceLabel != null)
 				{
-					GetCoin.gameObject.layer=10;
-					GetCoin.GetChild(0).gameObject.layer=10;
+					priceLabel.gameObject.layer=10;
+					priceLabel.GetChild(0).gameObject.layer=10;
 				}
 			}
 			
 			if(Game.gameDataManager.gameData.touKuiStatus.hatStatus[i] == 2)
 			{
 				txt_hats[i].Text=ConstantData.languageList[39].text[(int)Game.systemLanguage];
-				Transform GetCoin=hatPage.transform.FindChild("hats/Mover/c"+i+"/TotalCoins");
-				if(GetCoin != null)
+				Transform priceLabel=hatPage.transform.FindChild("hats/Mover/c"+i+"/TotalCoins");
+				if(priceLabel != null)
 				{
-					GetCoin.gameObject.layer=10;
-					GetCoin.GetChild(0).gameObject.layer=10;
+					priceLabel.gameObject.layer=10;
+					priceLabel.GetChild(0).gameObject.layer=10;
 				}
 			}
 			
@@ -328,7 +328,7 @@ public partial class UIControler : MonoBehaviour
 	
 	public void CalculateStoreNum()
 	{
-		int i=0;
+		int affordableCount=0;
 		
 		// The club page is switched on for the count and always switched off at the end. A caller
 		// that needs it visible must switch it on again afterwards.
@@ -336,54 +336,54 @@ public partial class UIControler : MonoBehaviour
 		//大金币
 		if(gameClubPage.transform.FindChild("GameClubScrollList/Mover/DaJinBiItem/CoinsNum/control_text")!=null)
 		{
-			i=i+CalculateStoreNumSub(gameClubPage.transform.FindChild("GameClubScrollList/Mover/DaJinBiItem/CoinsNum/control_text").GetComponent<SpriteText>());
+			affordableCount=affordableCount+CalculateStoreNumSub(gameClubPage.transform.FindChild("GameClubScrollList/Mover/DaJinBiItem/CoinsNum/control_text").GetComponent<SpriteText>());
 		}
 		//毛子
 		if(gameClubPage.transform.FindChild("GameClubScrollList/Mover/MaoZiItem/CoinsNum/control_text")!=null)
 		{
-			i=i+CalculateStoreNumSub(gameClubPage.transform.FindChild("GameClubScrollList/Mover/MaoZiItem/CoinsNum/control_text").GetComponent<SpriteText>());
+			affordableCount=affordableCount+CalculateStoreNumSub(gameClubPage.transform.FindChild("GameClubScrollList/Mover/MaoZiItem/CoinsNum/control_text").GetComponent<SpriteText>());
 		}
 		//头盔
 		if(gameClubPage.transform.FindChild("GameClubScrollList/Mover/TouKuiDingZhiItem/CoinsNum/control_text")!=null)
 		{
-			i=i+CalculateStoreNumSub(gameClubPage.transform.FindChild("GameClubScrollList/Mover/TouKuiDingZhiItem/CoinsNum/control_text").GetComponent<SpriteText>());
+			affordableCount=affordableCount+CalculateStoreNumSub(gameClubPage.transform.FindChild("GameClubScrollList/Mover/TouKuiDingZhiItem/CoinsNum/control_text").GetComponent<SpriteText>());
 		}
 		//磁铁
 		if(gameClubPage.transform.FindChild("GameClubScrollList/Mover/CiTieItem/CoinsNum/control_text")!=null)
 		{
-			i=i+CalculateStoreNumSub(gameClubPage.transform.FindChild("GameClubScrollList/Mover/CiTieItem/CoinsNum/control_text").GetComponent<SpriteText>());
+			affordableCount=affordableCount+CalculateStoreNumSub(gameClubPage.transform.FindChild("GameClubScrollList/Mover/CiTieItem/CoinsNum/control_text").GetComponent<SpriteText>());
 		}
 		//火箭背包
 		if(gameClubPage.transform.FindChild("GameClubScrollList/Mover/HuoJianBeiBaoItem/CoinsNum/control_text")!=null)
 		{
-			i=i+CalculateStoreNumSub(gameClubPage.transform.FindChild("GameClubScrollList/Mover/HuoJianBeiBaoItem/CoinsNum/control_text").GetComponent<SpriteText>());
+			affordableCount=affordableCount+CalculateStoreNumSub(gameClubPage.transform.FindChild("GameClubScrollList/Mover/HuoJianBeiBaoItem/CoinsNum/control_text").GetComponent<SpriteText>());
 		}
 		//限灯
 		if(gameClubPage.transform.FindChild("GameClubScrollList/Mover/JieZuXianDengItem/CoinsNum/control_text")!=null)
 		{
-			i=i+CalculateStoreNumSub(gameClubPage.transform.FindChild("GameClubScrollList/Mover/JieZuXianDengItem/CoinsNum/control_text").GetComponent<SpriteText>());
+			affordableCount=affordableCount+CalculateStoreNumSub(gameClubPage.transform.FindChild("GameClubScrollList/Mover/JieZuXianDengItem/CoinsNum/control_text").GetComponent<SpriteText>());
 		}
 		//平步青云
 		if(gameClubPage.transform.FindChild("GameClubScrollList/Mover/PingBuQingYunItem/CoinsNum/control_text")!=null)
 		{
-			i=i+CalculateStoreNumSub(gameClubPage.transform.FindChild("GameClubScrollList/Mover/PingBuQingYunItem/CoinsNum/control_text").GetComponent<SpriteText>());
+			affordableCount=affordableCount+CalculateStoreNumSub(gameClubPage.transform.FindChild("GameClubScrollList/Mover/PingBuQingYunItem/CoinsNum/control_text").GetComponent<SpriteText>());
 		}
 		//绝世一族
 		if(gameClubPage.transform.FindChild("GameClubScrollList/Mover/JueSeYiZuItem/CoinsNum/control_text")!=null)
 		{
-			i=i+CalculateStoreNumSub(gameClubPage.transform.FindChild("GameClubScrollList/Mover/JueSeYiZuItem/CoinsNum/control_text").GetComponent<SpriteText>());
+			affordableCount=affordableCount+CalculateStoreNumSub(gameClubPage.transform.FindChild("GameClubScrollList/Mover/JueSeYiZuItem/CoinsNum/control_text").GetComponent<SpriteText>());
 		}
 		
 		// If the player can afford at least one item, the badge shows the count and the store
 		// button flashes instead of Start or Restart. If not, the badge is hidden and Start or
 		// Restart flashes.
-		if(i>0)
+		if(affordableCount>0)
 		{
 			for(int j=0;j<storeNumText.Length;j++)
 			{
 				if(storeNumText[j]!=null)
 				{
-					storeNumText[j].Text=i.ToString();
+					storeNumText[j].Text=affordableCount.ToString();
 					storeNumText[j].gameObject.layer=8;
 					storeNumText[j].transform.GetChild(0).gameObject.layer=8;
 				}

@@ -113,15 +113,15 @@ public partial class UIControler : MonoBehaviour
             }
             //文本给上变化
 
-            UIButton currentScoress = rebornPage.transform.FindChild("TotalCoins_current").GetComponent<UIButton>();
-            currentScoress.Text = Game.gameDataManager.lastPlayCoinsNum.ToString();
+            UIButton currentCoinsButton = rebornPage.transform.FindChild("TotalCoins_current").GetComponent<UIButton>();
+            currentCoinsButton.Text = Game.gameDataManager.lastPlayCoinsNum.ToString();
 
-            UIButton scoress = rebornPage.transform.FindChild("TotalCoins").GetComponent<UIButton>();
-            scoress.Text = Game.gameDataManager.gameData.scatteredData.currentTotalCoins.ToString();
+            UIButton totalCoinsButton = rebornPage.transform.FindChild("TotalCoins").GetComponent<UIButton>();
+            totalCoinsButton.Text = Game.gameDataManager.gameData.scatteredData.currentTotalCoins.ToString();
 
-            UIButton NeedCoinss = rebornPage.transform.FindChild("TotalCoins_Reborn").GetComponent<UIButton>();
+            UIButton rebornCostButton = rebornPage.transform.FindChild("TotalCoins_Reborn").GetComponent<UIButton>();
             // Shows the coin price of a revive as returned by Get_RebornCost.
-            NeedCoinss.Text = Game.gameDataManager.Get_RebornCost().ToString();
+            rebornCostButton.Text = Game.gameDataManager.Get_RebornCost().ToString();
 
             // The page starts below the screen and slides up to a resting Y of -178, both scaled
             // by the screen ratio.
@@ -407,26 +407,26 @@ public partial class UIControler : MonoBehaviour
         // otherwise yield an empty string.
         if (x == 0)
             return x.ToString();
-        string temp = string.Empty;
-        long time = 1;
+        string reversedDigits = string.Empty;
+        long placeValue = 1;
         // Builds the digits of x in reverse, least significant first, inserting a comma after
         // every third digit when more digits follow; the second loop reverses the string. Example:
         // 1234567 builds "765,432,1" and returns "1,234,567".
         for (int i = 0; i < 20; i++)
         {
-            long j = x / time;
+            long j = x / placeValue;
             // A negative x gives j <= 0 on the first pass, so the loop stops and an empty string
             // is returned.
             if (j > 0)
             {
-                // time grows by ten each digit; the cap of 20 passes keeps the loop bounded
+                // placeValue grows by ten each digit; the cap of 20 passes keeps the loop bounded
                 // because an int has at most ten digits.
-                time *= 10;
-                string k = ((x % time) / (time/10)).ToString();
-                temp += k;
+                placeValue *= 10;
+                string k = ((x % placeValue) / (placeValue/10)).ToString();
+                reversedDigits += k;
                 if(i%3==2)
                 if (j >= 10)
-                    temp += ",";
+                    reversedDigits += ",";
             }
             else
             {
@@ -434,9 +434,9 @@ public partial class UIControler : MonoBehaviour
             }
         }
         string result = string.Empty;
-        for (int i = temp.Length - 1; i >= 0;i-- )
+        for (int i = reversedDigits.Length - 1; i >= 0;i-- )
         {
-            result += temp[i];
+            result += reversedDigits[i];
         }
         return result;
     }

@@ -270,12 +270,12 @@ public partial class UIControler : MonoBehaviour
     public void OnPressedYiZuUnlockBtn()
     {
         Game.audioManager.PlayButtonPressedMusic();
-        Transform fangnuItemText = gameClubPage.transform.FindChild("GameClubScrollList/Mover/JueSeYiZuItem/UpgradeText");
-        if(fangnuItemText == null)
+        Transform yiZuItemText = gameClubPage.transform.FindChild("GameClubScrollList/Mover/JueSeYiZuItem/UpgradeText");
+        if(yiZuItemText == null)
         {
             return;
         }
-        SpriteText text = (SpriteText)fangnuItemText.GetComponent("SpriteText");
+        SpriteText text = (SpriteText)yiZuItemText.GetComponent("SpriteText");
         int characterType = (int)eCharacterType.YiZu;
 
         if (Game.gameDataManager.gameData.characterData.nameAndStateArray[characterType].usingState == (int)eCharacterStateType.NoUnlockCharacter)

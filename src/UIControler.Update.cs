@@ -95,9 +95,9 @@ public partial class UIControler : MonoBehaviour
 		Transform maoZiItemView = gameClubPage.transform.FindChild("GameClubScrollList/Mover/MaoZiItem");
 		// Owning any hat level also changes the upgrade label on the TouKuiDingZhi item.
 		if(Game.gameDataManager.gameData.daoJuItemLevel.maoZiLevel > 0){
-			Transform tksdItemView = gameClubPage.transform.FindChild("GameClubScrollList/Mover/TouKuiDingZhiItem");
-			SpriteText tksdUpgradeText = (SpriteText)tksdItemView.FindChild("UpgradeText").GetComponent("SpriteText");
-			tksdUpgradeText.Text = ConstantData.languageList[21].text[(int)Game.systemLanguage];
+			Transform tkdzItemView = gameClubPage.transform.FindChild("GameClubScrollList/Mover/TouKuiDingZhiItem");
+			SpriteText tkdzUpgradeText = (SpriteText)tkdzItemView.FindChild("UpgradeText").GetComponent("SpriteText");
+			tkdzUpgradeText.Text = ConstantData.languageList[21].text[(int)Game.systemLanguage];
 		}
 		if(Game.gameDataManager.gameData.daoJuItemLevel.maoZiLevel >= 1){
 			for(int i = 1; i <= 5; i++){
@@ -352,8 +352,8 @@ public partial class UIControler : MonoBehaviour
 		// The three counters animate in sequence: score first, then floors, then coins; each stage
 		// starts only once the previous counter has reached its target.
 		if(scoreN < Game.gameDataManager.lastPlayScore){
-			SpriteText scoreText = (SpriteText)gameOverPage.transform.FindChild("Score").GetComponent("SpriteText");
-			scoreText.Text = InsertComma((int)scoreN);
+			SpriteText gameOverScoreText = (SpriteText)gameOverPage.transform.FindChild("Score").GetComponent("SpriteText");
+			gameOverScoreText.Text = InsertComma((int)scoreN);
 			scoreN += scoreStep * Time.deltaTime;
 			// Small totals (under 200 score, 60 floors or 50 coins) jump straight to the final
 			// value instead of counting up.
@@ -363,27 +363,27 @@ public partial class UIControler : MonoBehaviour
 			if(scoreN >= Game.gameDataManager.lastPlayScore){
 				// The increment can overshoot the target, so the exact final value is written to
 				// avoid showing a rounded or overshot number.
-				scoreText.Text = InsertComma(Game.gameDataManager.lastPlayScore);
+				gameOverScoreText.Text = InsertComma(Game.gameDataManager.lastPlayScore);
 			}
 		}else if(floorN < Game.gameDataManager.lastPlayFloorsNum){
-			SpriteText scoreText = (SpriteText)gameOverPage.transform.FindChild("Floors2").GetComponent("SpriteText");
-			scoreText.Text = ((int)floorN).ToString();
+			SpriteText floorsText = (SpriteText)gameOverPage.transform.FindChild("Floors2").GetComponent("SpriteText");
+			floorsText.Text = ((int)floorN).ToString();
 			floorN += floorStep * Time.deltaTime;
 			if(Game.gameDataManager.lastPlayFloorsNum < 60){
 				floorN = Game.gameDataManager.lastPlayFloorsNum;
 			}
 			if(floorN >= Game.gameDataManager.lastPlayFloorsNum){
-				scoreText.Text = Game.gameDataManager.lastPlayFloorsNum.ToString();
+				floorsText.Text = Game.gameDataManager.lastPlayFloorsNum.ToString();
 			}
 		}else if(coinN < Game.gameDataManager.lastPlayCoinsNum){
-			SpriteText scoreText = (SpriteText)gameOverPage.transform.FindChild("Coins2").GetComponent("SpriteText");
-			scoreText.Text = ((int)coinN).ToString();
+			SpriteText coinsText = (SpriteText)gameOverPage.transform.FindChild("Coins2").GetComponent("SpriteText");
+			coinsText.Text = ((int)coinN).ToString();
 			coinN += coinStep * Time.deltaTime;
 			if(Game.gameDataManager.lastPlayCoinsNum < 50){
 				coinN = Game.gameDataManager.lastPlayCoinsNum;
 			}
 			if(coinN >= Game.gameDataManager.lastPlayCoinsNum){
-				scoreText.Text = Game.gameDataManager.lastPlayCoinsNum.ToString();
+				coinsText.Text = Game.gameDataManager.lastPlayCoinsNum.ToString();
 			}
 		}
 	}

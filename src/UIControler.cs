@@ -124,12 +124,12 @@ public partial class UIControler : MonoBehaviour
 			// width of 499 becomes about 443.6, and the stretched GUI root widens that back to
 			// about 499 on screen.
 			SpecialScaleForAvartar = 1/screen_X_Ratio_Pos ;
-			GameObject GO_Hat = GameObject.Find("GUI");
+			GameObject rootObj = GameObject.Find("GUI");
 			// The GUI and LoadingPage roots are stretched horizontally only. The steps that follow
 			// divide their contents by the same ratio so they keep their proportions.
-			GO_Hat.transform.localScale = new Vector3(GO_Hat.transform.localScale.x*(quanPingX/width),GO_Hat.transform.localScale.y,GO_Hat.transform.localScale.z);
-			GO_Hat = GameObject.Find("LoadingPage");
-			GO_Hat.transform.localScale = new Vector3(GO_Hat.transform.localScale.x*(quanPingX/width),GO_Hat.transform.localScale.y,GO_Hat.transform.localScale.z);
+			rootObj.transform.localScale = new Vector3(rootObj.transform.localScale.x*(quanPingX/width),rootObj.transform.localScale.y,rootObj.transform.localScale.z);
+			rootObj = GameObject.Find("LoadingPage");
+			rootObj.transform.localScale = new Vector3(rootObj.transform.localScale.x*(quanPingX/width),rootObj.transform.localScale.y,rootObj.transform.localScale.z);
 			
 			foreach(GameObject obj in fixedXYRateObj)
 			{
@@ -156,19 +156,19 @@ public partial class UIControler : MonoBehaviour
 					obj.transform.localScale = new Vector3(obj.transform.localScale.x/(quanPingX/width),obj.transform.localScale.y,obj.transform.localScale.z);
 				}
 			}
-			foreach (SpriteText i in GameObject.FindObjectsOfType(typeof(SpriteText)))
+			foreach (SpriteText spriteText in GameObject.FindObjectsOfType(typeof(SpriteText)))
 			{
-				if(i.gameObject.tag !="FixedXYRate" && i.gameObject.tag !="Pos4NoMove")
+				if(spriteText.gameObject.tag !="FixedXYRate" && spriteText.gameObject.tag !="Pos4NoMove")
 				{
-					i.transform.localScale = new Vector3(i.transform.localScale.x/(quanPingX/width),i.transform.localScale.y,i.transform.localScale.z);
+					spriteText.transform.localScale = new Vector3(spriteText.transform.localScale.x/(quanPingX/width),spriteText.transform.localScale.y,spriteText.transform.localScale.z);
 				}
 			}
 			
-			GO_Hat = GameObject.Find("AboutUsPage");
-			GO_Hat.transform.localScale = new Vector3(GO_Hat.transform.localScale.x/(quanPingX/width),GO_Hat.transform.localScale.y,GO_Hat.transform.localScale.z);
+			rootObj = GameObject.Find("AboutUsPage");
+			rootObj.transform.localScale = new Vector3(rootObj.transform.localScale.x/(quanPingX/width),rootObj.transform.localScale.y,rootObj.transform.localScale.z);
 		
-			GO_Hat = GameObject.Find("GameWarningWindow");
-			GO_Hat.transform.localScale = new Vector3(GO_Hat.transform.localScale.x/(quanPingX/width),GO_Hat.transform.localScale.y,GO_Hat.transform.localScale.z);
+			rootObj = GameObject.Find("GameWarningWindow");
+			rootObj.transform.localScale = new Vector3(rootObj.transform.localScale.x/(quanPingX/width),rootObj.transform.localScale.y,rootObj.transform.localScale.z);
 		}
 		else if(quanPingX > width)
 		{
@@ -203,11 +203,11 @@ public partial class UIControler : MonoBehaviour
 		else if(quanPingX < width)
 		{
 			ScaleRate = quanPingX/width;
-			GameObject GO_Hat = GameObject.Find("GUI");
+			GameObject rootObj = GameObject.Find("GUI");
 			// Shrinks both axes uniformly so the whole 2:3 layout fits the narrower width.
-			GO_Hat.transform.localScale = new Vector3(GO_Hat.transform.localScale.x*ScaleRate,GO_Hat.transform.localScale.y*ScaleRate,GO_Hat.transform.localScale.z);
-			GO_Hat = GameObject.Find("LoadingPage");
-			GO_Hat.transform.localScale = new Vector3(GO_Hat.transform.localScale.x*ScaleRate,GO_Hat.transform.localScale.y*ScaleRate,GO_Hat.transform.localScale.z);
+			rootObj.transform.localScale = new Vector3(rootObj.transform.localScale.x*ScaleRate,rootObj.transform.localScale.y*ScaleRate,rootObj.transform.localScale.z);
+			rootObj = GameObject.Find("LoadingPage");
+			rootObj.transform.localScale = new Vector3(rootObj.transform.localScale.x*ScaleRate,rootObj.transform.localScale.y*ScaleRate,rootObj.transform.localScale.z);
 		
 			screen_X_Ratio_Pos = quanPingX/width;//width 不是相当与480标准时，坐标系转换比例
 			screen_Y_Ratio_Pos = 1;//Height 不是相当与320标准时，坐标系转换比例
@@ -453,9 +453,9 @@ public partial class UIControler : MonoBehaviour
 		countDownTime = 3;
 		louCengTiShiTime = 0;
 		taskScoreAward = 0;
-		Game.daoJumManager.Reset();
-		Game.daoJumManager.GetHat = false;
-		Game.daoJumManager.CollideCount = 0;
+		Game.daoJuManager.Reset();
+		Game.daoJuManager.GetHat = false;
+		Game.daoJuManager.CollideCount = 0;
 		Game.playerController.Rope_Reset();
 		pingBuQingYunBtn.gameObject.SetActiveRecursively(false);
 		jieZuXianDengBtn.gameObject.SetActiveRecursively(false);

@@ -36,8 +36,8 @@ public static class internalFlurry {
 			return;
 		}
 		// Minutes since local midnight, 0 to 1439; for example 14:05 gives 14*60+5 = 845.
-		Int32 tt = System.DateTime.Now.Hour*60+System.DateTime.Now.Minute;
-		_Flurry_Launch_App(tt);
+		Int32 minuteOfDay = System.DateTime.Now.Hour*60+System.DateTime.Now.Minute;
+		_Flurry_Launch_App(minuteOfDay);
 	}
 
 	/// <summary>

@@ -17,8 +17,8 @@ public class set : MonoBehaviour {
 	[ContextMenu("SetID")]
 	public void Set(){
 		
-		UIButton[] sts = GetComponentsInChildren<UIButton>();
-		foreach (UIButton b in sts){
+		UIButton[] buttons = GetComponentsInChildren<UIButton>();
+		foreach (UIButton b in buttons){
 			if(b.name == "TotalCoins" && b.GetComponentInChildren<SpriteText>()!=null){
 				SpriteText st = b.GetComponentInChildren<SpriteText>();
 				Language_StyleAttach lsa = st.GetComponent<Language_StyleAttach>();

@@ -183,7 +183,7 @@ public class RunTests
 		Assert.True(UI.gameHatBarPage.active);
 		Assert.Equal(0.5f, UI.gameHatBarPage.transform.FindChild("ProgressBar").GetComponent<UIProgressBar>().Value, 1);
 		PC.PushImmediateCommand(PlayerCommand_Hitted);
-		Assert.Equal((false, 1), (PC.IsFalling, Game.daoJumManager.CollideCount));
+		Assert.Equal((false, 1), (PC.IsFalling, Game.daoJuManager.CollideCount));
 		Engine.Run(5.1f);
 		Assert.False(UI.gameHatBarPage.active);
 		PC.PushImmediateCommand(PlayerCommand_Hitted);
