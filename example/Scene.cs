@@ -86,8 +86,7 @@ public static class Scene {
 	public static void BuildLoading () {
 		GameObject page = Root ("LoadingPage", "ProgressBar:P;BackGround:R;Text:T");
 		Path (page, "BackGround").tag = "FullfillObj";
-		LoadGameLevel load = Add<LoadGameLevel> (page);
-		load.progressBar = Get<UIProgressBar> (page, "ProgressBar");
+		Add<LoadGameLevel> (page).progressBar = Get<UIProgressBar> (page, "ProgressBar");
 	}
 
 	// --- "CrazyClimber": the loading page that carries on, the GUI and the game world. ---

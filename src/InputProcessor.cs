@@ -51,7 +51,7 @@ public class InputProcessor : MonoBehaviour
 				// commandAdded marks a touch as begun, so an Ended phase with no matching Began is
 				// ignored.
 				Game.playerController.commandAdded = true;
-				touchBeginPoint = Input.GetTouch(0).position;                  	
+				touchBeginPoint = touch.position;                  	
 			}
 			else if(touch.phase == TouchPhase.Ended && Game.playerController.commandAdded) //一次点击事件结束
 			{

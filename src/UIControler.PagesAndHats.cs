@@ -447,9 +447,8 @@ public partial class UIControler : MonoBehaviour
 	public void OnPressedHatPage()
 	{
 		Game.audioManager.PlayButtonPressedMusic();
-		int level=Game.gameDataManager.gameData.daoJuItemLevel.maoZiLevel;
 		// The hat page opens only once maoZiLevel is at least 1, and only from the club page.
-		if(level >=1)
+		if(Game.gameDataManager.gameData.daoJuItemLevel.maoZiLevel >=1)
 		{
 		Game.audioManager.PlayButtonPressedMusic();
 		if (Game.gameState == eGameState.GameState_ShowClubPage)

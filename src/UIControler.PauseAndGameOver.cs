@@ -344,8 +344,7 @@ public partial class UIControler : MonoBehaviour
         // the top percentage is returned directly.
         if(playFloors >= values[values.Length-1])
         {
-            int value = (int)percents[percents.Length-1];
-            return value;
+            return (int)percents[percents.Length-1];
         }
         // Search downward from the second-to-last breakpoint for the segment holding playFloors,
         // then interpolate. Example: 250 floors falls in [50,500), rate = 200/450 ≈ 0.444, percent
@@ -359,8 +358,7 @@ public partial class UIControler : MonoBehaviour
                 float percent = percents[index] + rate * (percents[index + 1] - percents[index]);
                 // The cast truncates toward zero, so 99.9 shows as 99 and 100 is reached only at
                 // the last breakpoint.
-                int value = (int)percent;
-                return value;
+                return (int)percent;
             }
         }
         // Reached only when playFloors is below values[0], which covers negative floor counts.
@@ -422,8 +420,7 @@ public partial class UIControler : MonoBehaviour
                 // placeValue grows by ten each digit; the cap of 20 passes keeps the loop bounded
                 // because an int has at most ten digits.
                 placeValue *= 10;
-                string k = ((x % placeValue) / (placeValue/10)).ToString();
-                reversedDigits += k;
+                reversedDigits += ((x % placeValue) / (placeValue/10)).ToString();
                 if(i%3==2)
                 if (j >= 10)
                     reversedDigits += ",";

@@ -72,8 +72,7 @@ public class WWW_Communication : MonoBehaviour {
 		yield return returnMsg;
 		if(returnMsg.error == null){
 			Debug.Log("Orgin Text: " + returnMsg.text);
-			string orgin = returnMsg.text;
-			string output = XmlSaver.Decrypt(orgin);
+			string output = XmlSaver.Decrypt(returnMsg.text);
 			Debug.Log("Out Text: " + output);
 			MSG www_msg = JsonFx.Json.JsonReader.Deserialize<MSG>(output);
 			Game.gameDataManager.gameData.wwwRecord = www_msg.data;
