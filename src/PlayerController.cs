@@ -19,7 +19,7 @@ public class PlayerController : MonoBehaviour
 	public WallSection wallSectionBelong;
 	public Vector3 startPos;
 	public int floor;
-	public float floorHeight = 1f;			// as TaskData.floorHeight
+	public float floorHeight = TaskData.floorHeight;
 	public float maxX = 1f;				// the climbable columns span x = -maxX .. maxX
 	public float fallSpeed = 5f;
 	public float fallTime = 1.5f;

@@ -191,7 +191,7 @@ public partial class UIControler : MonoBehaviour
 		SpriteText fenShu_text          = taskPage.transform.FindChild("FenShuText").GetComponent<SpriteText>();
 		fenShu_text.gameObject.active = true;
 			
-		title_text.Text                = ConstantData.languageList[15].text[(int)Game.systemLanguage];
+		title_text.Text                = ConstantData.languageList[LanguageIndex.QuDeRenWu].text[(int)Game.systemLanguage];
 		
 		// Task text is indexed by language first and then by currentTaskIndex, so each language
 		// table needs as many tasks as the index can reach.
@@ -705,9 +705,9 @@ public partial class UIControler : MonoBehaviour
 	public void Freebt_Touch4()
 	{
 		int state;
-		// Language 0 reads one server switch and every other language reads the second one. This
+		// Simplified Chinese reads one server switch and every other language reads the second one. This
 		// path has no Flurry case, so a state of 4 does nothing.
-		if((int)Game.systemLanguage == 0)
+		if(Game.systemLanguage == SystemLanguage.ChineseSimplified)
 		{
 			state = Game.gameDataManager.gameData.wwwRecord.FreeButtonTouch4_Switch_0;
 		}

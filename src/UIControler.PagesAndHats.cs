@@ -246,7 +246,7 @@ public partial class UIControler : MonoBehaviour
 		{
 			if(Game.gameDataManager.gameData.touKuiStatus.hatStatus[i] == 0)
 			{
-				txt_hats[i].Text=ConstantData.languageList[36].text[(int)Game.systemLanguage];
+				txt_hats[i].Text=ConstantData.languageList[LanguageIndex.DianJiGouMai].text[(int)Game.systemLanguage];
 				// Each hat's price child is found by index, as "c0", "c1" and so on, under
 				// hats/Mover.
 				Transform priceLabel=hatPage.transform.FindChild("hats/Mover/c"+i+"/TotalCoins");
@@ -277,7 +277,7 @@ public partial class UIControler : MonoBehaviour
 			
 			if(Game.gameDataManager.gameData.touKuiStatus.hatStatus[i] == 2)
 			{
-				txt_hats[i].Text=ConstantData.languageList[39].text[(int)Game.systemLanguage];
+				txt_hats[i].Text=ConstantData.languageList[LanguageIndex.ZhengZaiShiYong].text[(int)Game.systemLanguage];
 				Transform priceLabel=hatPage.transform.FindChild("hats/Mover/c"+i+"/TotalCoins");
 				if(priceLabel != null)
 				{

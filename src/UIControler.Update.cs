@@ -39,13 +39,13 @@ public partial class UIControler : MonoBehaviour
 		SpriteText currentLevelText = (SpriteText)daJinBiItemView.FindChild("Text").GetComponent("SpriteText");
 		Language_StyleAttach styleAttach = currentLevelText.GetComponent<Language_StyleAttach>();
 		if(Game.gameDataManager.gameData.daoJuItemLevel.daJinBiLevel == 0){
-			upgradeText.Text = ConstantData.languageList[19].text[(int)Game.systemLanguage];
-			currentLevelText.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[22].text[(int)Game.systemLanguage];
+			upgradeText.Text = ConstantData.languageList[LanguageIndex.DianJiJieSuo].text[(int)Game.systemLanguage];
+			currentLevelText.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[LanguageIndex.ChaoJiJinBi].text[(int)Game.systemLanguage];
 		}else if(Game.gameDataManager.gameData.daoJuItemLevel.daJinBiLevel == 5){
 			upgradeText.Text = ConstantData.languageList[78].text[(int)Game.systemLanguage];
-			currentLevelText.Text = ConstantData.languageList[22].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[101].text[(int)Game.systemLanguage];
+			currentLevelText.Text = ConstantData.languageList[LanguageIndex.ChaoJiJinBi].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[101].text[(int)Game.systemLanguage];
 		}else{
-			upgradeText.Text = ConstantData.languageList[20].text[(int)Game.systemLanguage];
+			upgradeText.Text = ConstantData.languageList[LanguageIndex.DianJiShengJi].text[(int)Game.systemLanguage];
 			// The middle levels use the per-level value table at the current level, so that table
 			// must have entries for levels 1 to 4.
 			currentLevelText.Text = ConstantData.languageList[styleAttach.text_IDs[0]].text[(int)Game.systemLanguage] + " " + ConstantData.daJinBiValue[Game.gameDataManager.gameData.daoJuItemLevel.daJinBiLevel];
@@ -79,13 +79,13 @@ public partial class UIControler : MonoBehaviour
 		SpriteText currentLevelText = (SpriteText)ciTieItemView.FindChild("Text").GetComponent("SpriteText");
 		Language_StyleAttach styleAttach = currentLevelText.GetComponent<Language_StyleAttach>();
 		if(Game.gameDataManager.gameData.daoJuItemLevel.ciTieLevel == 0){
-			upgradeText.Text = ConstantData.languageList[19].text[(int)Game.systemLanguage];
-			currentLevelText.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[28].text[(int)Game.systemLanguage];
+			upgradeText.Text = ConstantData.languageList[LanguageIndex.DianJiJieSuo].text[(int)Game.systemLanguage];
+			currentLevelText.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[LanguageIndex.CiTie].text[(int)Game.systemLanguage];
 		}else if(Game.gameDataManager.gameData.daoJuItemLevel.ciTieLevel == 5){
 			upgradeText.Text = ConstantData.languageList[78].text[(int)Game.systemLanguage];
-			currentLevelText.Text = ConstantData.languageList[28].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[101].text[(int)Game.systemLanguage];
+			currentLevelText.Text = ConstantData.languageList[LanguageIndex.CiTie].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[101].text[(int)Game.systemLanguage];
 		}else{
-			upgradeText.Text = ConstantData.languageList[20].text[(int)Game.systemLanguage];
+			upgradeText.Text = ConstantData.languageList[LanguageIndex.DianJiShengJi].text[(int)Game.systemLanguage];
 			currentLevelText.Text = ConstantData.languageList[styleAttach.text_IDs[0]].text[(int)Game.systemLanguage] + " " + ConstantData.ciTieValue[Game.gameDataManager.gameData.daoJuItemLevel.ciTieLevel] + " " + ConstantData.languageList[styleAttach.text_IDs[1]].text[(int)Game.systemLanguage];
 		}
 	}
@@ -97,7 +97,7 @@ public partial class UIControler : MonoBehaviour
 		if(Game.gameDataManager.gameData.daoJuItemLevel.maoZiLevel > 0){
 			Transform tkdzItemView = gameClubPage.transform.FindChild("GameClubScrollList/Mover/TouKuiDingZhiItem");
 			SpriteText tkdzUpgradeText = (SpriteText)tkdzItemView.FindChild("UpgradeText").GetComponent("SpriteText");
-			tkdzUpgradeText.Text = ConstantData.languageList[21].text[(int)Game.systemLanguage];
+			tkdzUpgradeText.Text = ConstantData.languageList[LanguageIndex.DianJiDingZhi].text[(int)Game.systemLanguage];
 		}
 		if(Game.gameDataManager.gameData.daoJuItemLevel.maoZiLevel >= 1){
 			for(int i = 1; i <= 5; i++){
@@ -123,13 +123,13 @@ public partial class UIControler : MonoBehaviour
 		SpriteText currentLevelText = (SpriteText)maoZiItemView.FindChild("Text").GetComponent("SpriteText");
 		Language_StyleAttach styleAttach = currentLevelText.GetComponent<Language_StyleAttach>();
 		if(Game.gameDataManager.gameData.daoJuItemLevel.maoZiLevel == 0){
-			upgradeText.Text = ConstantData.languageList[19].text[(int)Game.systemLanguage];
-			currentLevelText.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[24].text[(int)Game.systemLanguage];
+			upgradeText.Text = ConstantData.languageList[LanguageIndex.DianJiJieSuo].text[(int)Game.systemLanguage];
+			currentLevelText.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[LanguageIndex.PanYanTouKui].text[(int)Game.systemLanguage];
 		}else if(Game.gameDataManager.gameData.daoJuItemLevel.maoZiLevel == 5){
 			upgradeText.Text = ConstantData.languageList[78].text[(int)Game.systemLanguage];
-			currentLevelText.Text = ConstantData.languageList[24].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[101].text[(int)Game.systemLanguage];
+			currentLevelText.Text = ConstantData.languageList[LanguageIndex.PanYanTouKui].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[101].text[(int)Game.systemLanguage];
 		}else{
-			upgradeText.Text = ConstantData.languageList[20].text[(int)Game.systemLanguage];
+			upgradeText.Text = ConstantData.languageList[LanguageIndex.DianJiShengJi].text[(int)Game.systemLanguage];
 			currentLevelText.Text = ConstantData.languageList[styleAttach.text_IDs[0]].text[(int)Game.systemLanguage] + " " + ConstantData.hatLastTime[Game.gameDataManager.gameData.daoJuItemLevel.maoZiLevel] + " " + ConstantData.languageList[styleAttach.text_IDs[1]].text[(int)Game.systemLanguage];
 		}
 	}
@@ -161,13 +161,13 @@ public partial class UIControler : MonoBehaviour
 		SpriteText currentLevelText = (SpriteText)hjbbItemView.FindChild("Text").GetComponent("SpriteText");
 		Language_StyleAttach styleAttach = currentLevelText.GetComponent<Language_StyleAttach>();
 		if(Game.gameDataManager.gameData.daoJuItemLevel.huoJianBeiBaoLevel == 0){
-			upgradeText.Text = ConstantData.languageList[19].text[(int)Game.systemLanguage];
-			currentLevelText.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[30].text[(int)Game.systemLanguage];
+			upgradeText.Text = ConstantData.languageList[LanguageIndex.DianJiJieSuo].text[(int)Game.systemLanguage];
+			currentLevelText.Text = ConstantData.languageList[100].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[LanguageIndex.HuoJianBeiBao].text[(int)Game.systemLanguage];
 		}else if(Game.gameDataManager.gameData.daoJuItemLevel.huoJianBeiBaoLevel == 5){
 			upgradeText.Text = ConstantData.languageList[78].text[(int)Game.systemLanguage];
-			currentLevelText.Text = ConstantData.languageList[30].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[101].text[(int)Game.systemLanguage];
+			currentLevelText.Text = ConstantData.languageList[LanguageIndex.HuoJianBeiBao].text[(int)Game.systemLanguage] + " " + ConstantData.languageList[101].text[(int)Game.systemLanguage];
 		}else{
-			upgradeText.Text = ConstantData.languageList[20].text[(int)Game.systemLanguage];
+			upgradeText.Text = ConstantData.languageList[LanguageIndex.DianJiShengJi].text[(int)Game.systemLanguage];
 			currentLevelText.Text = ConstantData.languageList[styleAttach.text_IDs[0]].text[(int)Game.systemLanguage] + " " + ConstantData.huoJianBeiBaoFlyFloorNum[Game.gameDataManager.gameData.daoJuItemLevel.huoJianBeiBaoLevel] + " " + ConstantData.languageList[styleAttach.text_IDs[1]].text[(int)Game.systemLanguage];
 		}
 	}
@@ -210,11 +210,11 @@ public partial class UIControler : MonoBehaviour
 			Transform jueSeItemView = gameClubPage.transform.FindChild("GameClubScrollList/Mover/JueSe" + nameAndState.name + "Item");
 			SpriteText upgradeText = (SpriteText)jueSeItemView.FindChild("UpgradeText").GetComponent("SpriteText");
 			if(nameAndState.usingState == 0){
-				upgradeText.Text = ConstantData.languageList[36].text[(int)Game.systemLanguage];
+				upgradeText.Text = ConstantData.languageList[LanguageIndex.DianJiGouMai].text[(int)Game.systemLanguage];
 			}else if(nameAndState.usingState == 1){
 				upgradeText.Text = ConstantData.languageList[77].text[(int)Game.systemLanguage];
 			}else if(nameAndState.usingState == 2){
-				upgradeText.Text = ConstantData.languageList[39].text[(int)Game.systemLanguage];
+				upgradeText.Text = ConstantData.languageList[LanguageIndex.ZhengZaiShiYong].text[(int)Game.systemLanguage];
 			}
 		}
 		

@@ -134,7 +134,7 @@ public class ShopTests
 		Assert.Equal((int)eCharacterStateType.PlayingCharacter, chars[1].usingState);
 		Assert.Equal((int)eCharacterStateType.UsedCharacter, chars[0].usingState);
 		Assert.False(Game.gameDataManager.currentCharacter.isMale);
-		Assert.Equal(Word(39), Text(Club(Mover + "JueSeYiZuItem/UpgradeText")));
+		Assert.Equal(Word(LanguageIndex.ZhengZaiShiYong), Text(Club(Mover + "JueSeYiZuItem/UpgradeText")));
 		Assert.Equal(Word(77), Text(Club(Mover + "JueSeFangNuItem/UpgradeText")));
 		Assert.Equal(10, Club(Mover + "JueSeYiZuItem/CoinsNum").gameObject.layer);
 		Assert.Equal("girl", UI.gameMainPage.transform.FindChild("PlayerAvartar").renderer.material.mainTexture.name);
@@ -169,14 +169,14 @@ public class ShopTests
 		Assert.True(UI.hatPage.active);
 		Assert.False(UI.gameClubPage.active);
 		Transform hats = UI.hatPage.transform.FindChild("hats/Mover");
-		Assert.Equal(Word(39), UI.txt_hats[0].Text);
-		Assert.Equal(Word(36), UI.txt_hats[1].Text);
+		Assert.Equal(Word(LanguageIndex.ZhengZaiShiYong), UI.txt_hats[0].Text);
+		Assert.Equal(Word(LanguageIndex.DianJiGouMai), UI.txt_hats[1].Text);
 		Assert.Equal(ConstantData.hatDingZhiNeedCoins[1].ToString(), Text(hats.FindChild("c2/TotalCoins")));
 
 		UI.SendMessage("Press_hat_1");
 		Assert.Equal(new[] { 1, 2, 0, 0, 0, 0 }, World.Data.touKuiStatus.hatStatus);
 		Assert.Equal(0, Coins);
-		Assert.Equal(Word(39), UI.txt_hats[1].Text);
+		Assert.Equal(Word(LanguageIndex.ZhengZaiShiYong), UI.txt_hats[1].Text);
 		Assert.Equal(Word(77), UI.txt_hats[0].Text);
 		Assert.Equal(10, hats.FindChild("c1/TotalCoins").gameObject.layer);
 		Assert.Equal("0", Text(UI.hatPage.transform.FindChild("TotalCoins")));
