@@ -5,7 +5,6 @@ using UnityEngine;
 public class SpriteText : MonoBehaviour {
 	public string text = "";
 	public float characterSize = 1f;
-	public Color color = Color.white;
 	public TextAsset font;
 	public Material fontMaterial;
 
@@ -123,14 +122,6 @@ public class UIScrollList : MonoBehaviour {
 			go.transform.parent = transform;
 			go.transform.localPosition = Vector3.zero;
 			return go.transform;
-		}
-	}
-
-	public int Count {
-		get {
-			int n = 0;
-			foreach (Transform t in Mover) if (t.GetComponent<UIListItemContainer> () != null) n++;
-			return n;
 		}
 	}
 

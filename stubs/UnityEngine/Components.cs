@@ -192,7 +192,6 @@ namespace UnityEngine
 			return true;
 		}
 		public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0; } }
-		public void Stop(string name) { AnimationState s = this[name]; s.enabled = false; s.time = 0; }
 		/// <summary>Applies the current state times; with no curves to evaluate nothing changes.</summary>
 		public void Sample() { }
 

@@ -20,7 +20,6 @@ namespace UnityEngine
 
 		/// <summary>Calls the named method after that many seconds of scaled time.</summary>
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, at = Time.timeD + time }); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.target == (object)this); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

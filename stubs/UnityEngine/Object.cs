@@ -59,13 +59,6 @@ namespace UnityEngine
 		}
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object o = Instantiate(original);
-			Transform t = (o as GameObject)?.transform ?? (o as Component)?.transform;
-			t.position = position; t.rotation = rotation;
-			return o;
-		}
 		/// <summary>Copies a game object (or a component's game object) with its whole tree. Fields of the
 		/// components are copied (public and [SerializeField] ones as the engine serializes them; all fields of
 		/// engine components); references to objects inside the copied tree point at the copies.</summary>
@@ -152,7 +145,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;

@@ -16,7 +16,6 @@ namespace UnityEngine {
 			fields.Append (Uri.EscapeDataString (fieldName)).Append ('=').Append (Uri.EscapeDataString (value ?? ""));
 		}
 
-		public void AddField (string fieldName, int i) { AddField (fieldName, i.ToString ()); }
 
 		public byte[] data { get { return Encoding.UTF8.GetBytes (fields.ToString ()); } }
 	}
@@ -64,9 +63,7 @@ namespace UnityEngine {
 			Interlocked.Decrement (ref inFlight);
 		}
 
-		public bool isDone { get { return done; } }
 		public string error { get { return done ? err : null; } }
-		public byte[] bytes { get { return body; } }
 		public string text { get { return Encoding.UTF8.GetString (body); } }
 		public override bool keepWaiting { get { return !done; } }
 	}
